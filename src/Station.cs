@@ -5,7 +5,7 @@ namespace Balloon_Finder
 
     internal class Station
     {
-        private static Log StationLog;
+        private Log StationLog;
 
         private string strCallsign;
         private string _comment;
@@ -75,10 +75,8 @@ namespace Balloon_Finder
         {
             this.ResetValues();
             this.strCallsign = Callsign.ToUpper().Trim();
-            // StationLog is static, so every new Station replaces the one log shared by all
-            // instances; after that, tracked stations write to the log named after the most
-            // recently created callsign.
-            Station.StationLog = new Log(this.strCallsign + ".log", false, true);
+            // Each station logs to a file named after its own callsign.
+            this.StationLog = new Log(this.strCallsign + ".log", false, true);
         }
 
         public Station(string Callsign, bool IsTracked)
@@ -86,7 +84,7 @@ namespace Balloon_Finder
             this.ResetValues();
             this.strCallsign = Callsign.ToUpper().Trim();
             this.m_bIsTracked = IsTracked;
-            Station.StationLog = new Log(this.strCallsign + ".log", false, true);
+            this.StationLog = new Log(this.strCallsign + ".log", false, true);
         }
 
         public Station(string Callsign, bool IsTracked, bool isPrimaryTracked)
@@ -95,7 +93,7 @@ namespace Balloon_Finder
             this.strCallsign = Callsign.ToUpper().Trim();
             this.m_bIsTracked = IsTracked;
             this.m_bIsPrimaryTracked = isPrimaryTracked;
-            Station.StationLog = new Log(this.strCallsign + ".log", false, true);
+            this.StationLog = new Log(this.strCallsign + ".log", false, true);
         }
 
         /// <summary>
@@ -681,7 +679,7 @@ namespace Balloon_Finder
             }
             if (this.m_bIsTracked || this.m_bIsPrimaryTracked)
             {
-                Station.StationLog.Raw(strData);
+                this.StationLog.Raw(strData);
             }
             this.bUpdatedPosition = true;
             // Only reports heard over RF are marked for gating, and the raw line is kept for that.

@@ -12,17 +12,9 @@ namespace Balloon_Finder
     /// Turns serial modem bytes into text lines and keeps a 1000-line ring buffer of everything
     /// received; it also builds setup and beacon byte sequences for the selected modem type.
     /// </summary>
-    class TNC
+    class TNC : LineHistory
     {
         #region Class Variables
-        /// <summary>
-        /// Ring buffer: m_iHistoryEnd points at the newest entry, and m_bHistoryWrap shows that
-        /// older entries lie after it.
-        /// </summary>
-        string[] m_aryTNCHistory = new string[1000];
-        int m_iHistoryEnd = -1; // Start at -1
-        bool m_bHistoryWrap = false;
-        bool m_bHistoryUpdated = true;
 
 
         public enum TNCType
@@ -448,56 +440,6 @@ namespace Balloon_Finder
 
 
         #endregion
-
-        #region Private Subroutines
-        private void pushFIFO(string strLine)
-        {
-            m_iHistoryEnd++;
-            if (m_iHistoryEnd >= 1000)
-            {
-                m_bHistoryWrap = true;
-                m_iHistoryEnd = 0;
-            }
-            m_aryTNCHistory[m_iHistoryEnd] = strLine;
-            m_bHistoryUpdated = true;
-        }
-        #endregion
-
-        #region Public Functions
-
-        /// <summary>
-        /// Returns the history oldest first: after a wrap, the slots after the newest entry are
-        /// read before the slots from 0 to the newest. It also clears NewHistory.
-        /// </summary>
-        public string getTNCHistory()
-        {
-
-            string strReturn;
-            strReturn = "";
-
-            m_bHistoryUpdated = false;
-            if (m_iHistoryEnd < 0)
-                return "";
-            if (m_bHistoryWrap)
-            {
-                for (int i = m_iHistoryEnd + 1; i < 1000; i++)
-                {
-                    strReturn += m_aryTNCHistory[i] + Environment.NewLine;
-                }
-            }
-            for (int i = 0; i <= m_iHistoryEnd; i++)
-            {
-                strReturn += m_aryTNCHistory[i] + Environment.NewLine;
-            }
-            return strReturn;
-        }
-        #endregion
-
-
-        public bool NewHistory
-        {
-            get { return m_bHistoryUpdated; }
-        }
 
         public TNCType ModemType
         {

@@ -162,7 +162,7 @@ namespace Balloon_Finder
 			m_cleanupMapCounter = Settings.MapPurgeFrequency;
 			
 			//Load the icons
-			string symbolsFile = System.IO.Directory.GetCurrentDirectory() + "\\Media\\symbols.png";
+			string symbolsFile = System.IO.Path.Combine(System.IO.Directory.GetCurrentDirectory(), "Media", "symbols.png");
 			try
 			{
 				if (!System.IO.File.Exists(symbolsFile))
@@ -1478,7 +1478,7 @@ namespace Balloon_Finder
 				path = path + @"Balloon Finder\Logs\";
 				if (!System.IO.Directory.Exists(path)) System.IO.Directory.CreateDirectory(path);
 				// The path is quoted because "Balloon Finder" contains a space.
-				path = "\"" + path + primary + ".txt\"";
+				path = "\"" + path + primary + ".log\"";
 				string procName = "C:\\windows\\notepad.exe";
 				try
 				{
@@ -1747,7 +1747,7 @@ namespace Balloon_Finder
 				if (path.EndsWith(@"\") == false) path = path + @"\";
 				path = path + @"Balloon Finder\Logs\";
 				if (!System.IO.Directory.Exists(path)) System.IO.Directory.CreateDirectory(path);
-				path = "\"" + path + primary + ".txt\"";
+				path = "\"" + path + primary + ".log\"";
 				string procName = "C:\\windows\\notepad.exe";
 				try
 				{
