@@ -332,6 +332,12 @@ namespace Balloon_Finder
                     break;
 
                 case "=":
+                    // A symbol table character right after '=' marks the compressed format,
+                    // which the '!' case decodes.
+                    if (strData[iPtr + 1] == '/' || strData[iPtr + 1] == '\\')
+                    {
+                        goto case "!";
+                    }
                     try
                     {
                         //Position report without timestamp

@@ -832,7 +832,7 @@ namespace Balloon_Finder
 
 
 				// Send the data through the socket.
-				System.IAsyncResult asyncSend = m_sockTelnet.BeginSend(byData,0,byData.Length,SocketFlags.None, callbackProc, m_sockTelnet);
+				System.IAsyncResult asyncSend = m_sockTelnet.BeginSend(byData,0,byData.Length,SocketFlags.None, null, m_sockTelnet);
 				// EndSend right after BeginSend blocks until the send finishes, so the send is
 				// effectively synchronous on the caller's thread.
 				m_sockTelnet.EndSend(asyncSend);
@@ -1623,7 +1623,7 @@ namespace Balloon_Finder
 
 		private void communicationsAPRSISToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			ConnectToTelnet();
+			openCloseTelnet();
 		}
 
 		private void debugWindowToolStripMenuItem_Click(object sender, EventArgs e)
@@ -1634,7 +1634,7 @@ namespace Balloon_Finder
 
 		private void mnuToolsOpenAPRSISPort_Click(object sender, EventArgs e)
 		{
-			ConnectToTelnet();
+			openCloseTelnet();
 		}
 
 		private void communicationsGPSToolStripMenuItem_Click(object sender, EventArgs e)
@@ -2547,6 +2547,7 @@ namespace Balloon_Finder
             mnuStationsMyStationSendPositionNow.ShortcutKeys = Keys.F9;
             mnuStationsMyStationSendPositionNow.Size = new Size(185, 22);
             mnuStationsMyStationSendPositionNow.Text = "Send My Position";
+            mnuStationsMyStationSendPositionNow.Click += new EventHandler(mnuStationsMyStationSendPositionNow_Click);
             // 
             // mnuMaps
             // 
