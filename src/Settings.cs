@@ -579,10 +579,13 @@ namespace Balloon_Finder
 
             foreach (string strCS in k.GetSubKeyNames())
             {
-                oTrackedStation = new TrackedStation(strCS);
+                // Callsigns are upper case throughout, but Mono's registry gives key names back
+                // in lower case.
+                strCallsign = strCS.ToUpper();
+                oTrackedStation = new TrackedStation(strCallsign);
                 // Primary status is not stored per station. It is taken by comparing each callsign
                 // with PrimaryTracked.
-                oTrackedStation.IsPrimary = (strCS == PrimaryTracked);
+                oTrackedStation.IsPrimary = (strCallsign == PrimaryTracked);
                 // A missing value is seeded with "0", so an absent rate or altitude reads as 0.
                 // Convert.ToSingle parses using the current culture, so text written under a
                 // different decimal separator may fail to parse.

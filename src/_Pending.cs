@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 namespace Balloon_Finder
 {
-	public class frmTracking : Form { }
 	public class FrmFlightStats : Form { }
 	public class frmDebug : Form { }
 	public class frmVisualizeWinds : Form { }
