@@ -869,10 +869,6 @@ namespace Balloon_Finder
                 setHKLM("AdHoc Prediction Burst Altitude", value);
             }
         }
-        /// <summary>
-        /// Registry value names are not case-sensitive, so the getter and the setter address the
-        /// same value despite the different capitalisation of "use".
-        /// </summary>
         public static bool AdHocUseEnglishUnits
         {
             get
@@ -881,7 +877,7 @@ namespace Balloon_Finder
             }
             set
             {
-                setHKLM("AdHoc Prediction use English Units", value);
+                setHKLM("AdHoc Prediction Use English Units", value);
             }
         }
         #endregion
