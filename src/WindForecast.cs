@@ -94,11 +94,14 @@ namespace Balloon_Finder
 
 		public static string[] getForecastTimes(string model)
 		{
+			return getForecastTimes(model, DateTime.UtcNow);
+		}
+
+		public static string[] getForecastTimes(string model, DateTime time)
+		{
 			// Gets list of forecast times given the model and time.
 
 			List<string> forecasts = new List<string>();
-			
-			DateTime time = DateTime.UtcNow;
 
 			int m = time.Minute;
 			int h = time.Hour;

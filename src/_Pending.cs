@@ -1,5 +1,0 @@
-using System.Windows.Forms;
-namespace Balloon_Finder
-{
-	public class frmPredictions : Form { }
-}
