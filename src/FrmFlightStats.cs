@@ -22,11 +22,7 @@ namespace Balloon_Finder
 
 		private void showFigures()
 		{
-			Station P = null;
-			foreach (Station S in Program.Stations)
-			{
-				if (S.IsPrimaryTracked) P = S;
-			}
+			Station P = Program.Stations.getPrimaryTracked();
 			lvFigures.BeginUpdate();
 			lvFigures.Items.Clear();
 			if (P == null)

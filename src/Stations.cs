@@ -329,6 +329,30 @@ namespace Balloon_Finder
             }
         }
 
+        /// <summary>
+        /// The station with that callsign, or null.
+        /// </summary>
+        public Station getStation(string strCallsign)
+        {
+            foreach (Station s in List)
+            {
+                if (s.Callsign == strCallsign.ToUpper().Trim()) return s;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// The primary tracked station, or null when there is none.
+        /// </summary>
+        public Station getPrimaryTracked()
+        {
+            foreach (Station s in List)
+            {
+                if (s.IsPrimaryTracked) return s;
+            }
+            return null;
+        }
+
         #region Public Properties
 
         public bool UpdatedPosition

@@ -79,17 +79,12 @@ namespace Balloon_Finder
 				DescentRate = GeoMath.ConvertFeetToMeters(DescentRate);
 				BurstAltitude = GeoMath.ConvertFeetToMeters(BurstAltitude);
 			}
-			Station S = null;
-			Station Primary = null;
-			foreach (Station oStation in Program.Stations)
-			{
-				if (oStation.Callsign == Name.ToUpper().Trim()) S = oStation;
-				if (oStation.IsPrimaryTracked) Primary = oStation;
-			}
+			Station S = Program.Stations.getStation(Name);
+			Station Primary = Program.Stations.getPrimaryTracked();
 			if (S == null)
 			{
 				Program.Stations.Add(Name);
-				S = Program.Stations[Program.Stations.Count - 1];
+				S = Program.Stations.getStation(Name);
 			}
 			S.IsAdhocPrediction = true;
 			if (Primary != null && Primary != S)

@@ -15,11 +15,7 @@ namespace Balloon_Finder
 		{
 			InitializeComponent();
 			this.Text = "Prediction: " + id;
-			Station P = null;
-			foreach (Station S in Program.Stations)
-			{
-				if (S.Callsign == id.ToUpper()) P = S;
-			}
+			Station P = Program.Stations.getStation(id);
 			if (P == null)
 			{
 				FlightFigures.addRow(lvFigures, "Station", id + " is not known");

@@ -70,11 +70,7 @@ namespace Balloon_Finder
 		/// </summary>
 		private static TrackedStation newTrackedStation(string strCallsign)
 		{
-			Station S = null;
-			foreach (Station oStation in Program.Stations)
-			{
-				if (oStation.Callsign == strCallsign) S = oStation;
-			}
+			Station S = Program.Stations.getStation(strCallsign);
 			if (S == null) S = new Station(strCallsign);
 			return new TrackedStation(S.Callsign, false, S.IsBalloon, S.PredictedAscentRate, S.PredictedTerminalDescentRate, S.PredictedGroundAltitude, S.PredictedBurstAltitude);
 		}

@@ -25,11 +25,7 @@ namespace Balloon_Finder
 
 		private void showWinds()
 		{
-			Station P = null;
-			foreach (Station S in Program.Stations)
-			{
-				if (S.IsPrimaryTracked) P = S;
-			}
+			Station P = Program.Stations.getPrimaryTracked();
 			int iCount = (P == null) ? 0 : P.WindsCount;
 			if (iCount == m_iLastCount && zgWinds.MasterPane.PaneList.Count > 0) return;
 			m_iLastCount = iCount;

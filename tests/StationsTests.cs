@@ -23,11 +23,7 @@ namespace BalloonFinder.Tests
 
         internal static Station Find(Stations stations, string callsign)
         {
-            foreach (Station s in stations)
-            {
-                if (s.Callsign == callsign) return s;
-            }
-            return null;
+            return stations.getStation(callsign);
         }
 
         private static void AssertPosition(Station s, double lat, double lon, double altMeters, int symbol)
