@@ -100,14 +100,23 @@ namespace Balloon_Finder
         }
 
         /// <summary>
-        /// Altitude is stored in meters and shown in feet with thousands separators, so it sorts as
-        /// text, not as a number.
+        /// Altitude is stored in meters and shown in feet with thousands separators; rows sort by
+        /// AltitudeMeters.
         /// </summary>
         public String Altitude
         {
             get
             {
                 return GeoMath.ConvertMetersToFeet(m_fAltitude).ToString("#,##0");
+            }
+
+        }
+
+        public float AltitudeMeters
+        {
+            get
+            {
+                return m_fAltitude;
             }
 
         }

@@ -89,8 +89,8 @@ namespace Balloon_Finder
                     break;
 
                 case SortField.Altitude:
-                    // This compares the formatted feet strings, so "9,000" sorts after "10,000".
-                    iReturn = (m_direction == SortDirection.Asc ? TR1.Altitude.CompareTo(TR2.Altitude) : TR2.Altitude.CompareTo(TR1.Altitude));
+                    // Compares the altitude in meters, not the formatted feet text.
+                    iReturn = (m_direction == SortDirection.Asc ? TR1.AltitudeMeters.CompareTo(TR2.AltitudeMeters) : TR2.AltitudeMeters.CompareTo(TR1.AltitudeMeters));
                     break;
                 case SortField.SecondsSinceLastHeard:
                     iReturn = (m_direction == SortDirection.Asc ? TR1.SecondsSinceHeard.CompareTo(TR2.SecondsSinceHeard) : TR2.SecondsSinceHeard.CompareTo(TR1.SecondsSinceHeard));

@@ -63,9 +63,9 @@ namespace Balloon_Finder
 		}
 
 		/// <summary>
-		/// Finds the station of that name or adds it, marks it as the ad-hoc prediction, gives it
-		/// the primary tracked station's winds and the rates and altitudes (feet and ft/min with
-		/// EnglishUnits, else meters and m/min), and places it, which runs the prediction. A
+		/// Replaces any station of that name with a new one, marks it as the ad-hoc prediction,
+		/// gives it the primary tracked station's winds and the rates and altitudes (feet and ft/min
+		/// with EnglishUnits, else meters and m/min), and places it, which runs the prediction. A
 		/// descending flight bursts where it starts, so only the descent is predicted.
 		/// </summary>
 		internal static Station predict(string Name, double Latitude, double Longitude, float Altitude, float GroundAltitude, bool Descending,
@@ -81,13 +81,16 @@ namespace Balloon_Finder
 			}
 			Station S = Program.Stations.getStation(Name);
 			Station Primary = Program.Stations.getPrimaryTracked();
-			if (S == null)
+			// Each prediction starts from a new station, so an earlier run's altitude, burst and
+			// winds do not carry over.
+			if (S != null)
 			{
-				Program.Stations.Add(Name);
-				S = Program.Stations.getStation(Name);
+				Program.Stations.Remove(S);
 			}
+			Program.Stations.Add(Name);
+			S = Program.Stations.getStation(Name);
 			S.IsAdhocPrediction = true;
-			if (Primary != null && Primary != S)
+			if (Primary != null)
 			{
 				S.ImportWindsArrayList(Primary.GetWindsArrayList());
 			}
@@ -95,8 +98,6 @@ namespace Balloon_Finder
 			S.PredictedTerminalDescentRate = DescentRate;
 			S.PredictedBurstAltitude = Descending ? Altitude : BurstAltitude;
 			S.PredictedGroundAltitude = GroundAltitude;
-			// Each prediction starts afresh: an earlier, higher start is no burst.
-			S.PerceivedBurst = false;
 			S.SetPosition(Latitude, Longitude, Altitude);
 			return S;
 		}

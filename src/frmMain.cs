@@ -961,9 +961,11 @@ namespace Balloon_Finder
 			PlotStationOnMap(ref m_OverlayMe, new GMap.NET.PointLatLng(Program.MyStation.Latitude, Program.MyStation.Longitude), ID, strToolTip, Program.MyStation.SymbolNumber);
 
 			//deal with Track History
+			int count = 1;
 			foreach (MyStation.LocationHistory T in Program.MyStation.getTrackHistory())
 			{
-				PlotStationOnMap(ref m_OverlayMe, new GMap.NET.PointLatLng(T.Lat, T.Lon), "Me", "", 289);
+				// Each track point needs its own ID, or PlotStationOnMap would move one marker.
+				PlotStationOnMap(ref m_OverlayMe, new GMap.NET.PointLatLng(T.Lat, T.Lon), "#" + count++, "", 289);
 			}
 		}
 

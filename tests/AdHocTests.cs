@@ -46,6 +46,17 @@ namespace BalloonFinder.Tests
             Assert.Equal(3, S.WindsCount);
             Assert.Equal(38, S.PredictedLandingLatitude, 6);
             Assert.True(S.PredictedLandingLongitude > -97 + 0.1);
+            double landingLongitude = S.PredictedLandingLongitude;
+
+            // Run again under the same name, from higher and then from the ground: the last run
+            // predicts as the first did, with no burst or winds left from the runs before it.
+            frmAdHocPredict.predict("ad-hoc", 38, -97, 3500, 450, false, 300, 300, 5000, false);
+            S = frmAdHocPredict.predict("Ad-Hoc", 38, -97, 450, 450, false, 300, 300, 5000, false);
+
+            Assert.Single(Program.Stations.Cast<Station>(), s => s.Callsign == "AD-HOC");
+            Assert.False(S.PerceivedBurst);
+            Assert.Equal(3, S.WindsCount);
+            Assert.Equal(landingLongitude, S.PredictedLandingLongitude, 6);
         }
 
         [Fact]

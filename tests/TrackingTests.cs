@@ -84,5 +84,20 @@ namespace BalloonFinder.Tests
             rows.Sort(new TrackingRowsComparer(SortField.Tracked, SortDirection.Asc));
             Assert.Equal(new object[] { null, low, high }, rows.ToArray());
         }
+
+        [Fact]
+        public void AltitudeSortsByHeightNotByText()
+        {
+            TrackingRow low = new TrackingRow(false, false, "KD0AAA", 0, 0, 915, 0, 0, 0);
+            TrackingRow mid = new TrackingRow(false, false, "KD0BBB", 0, 0, 3000, 0, 0, 0);
+            TrackingRow high = new TrackingRow(false, false, "KD0CCC", 0, 0, 4000, 0, 0, 0);
+            ArrayList rows = new ArrayList { high, low, mid };
+
+            rows.Sort(new TrackingRowsComparer(SortField.Altitude));
+            Assert.Equal(new object[] { low, mid, high }, rows.ToArray());
+
+            rows.Sort(new TrackingRowsComparer(SortField.Altitude, SortDirection.Desc));
+            Assert.Equal(new object[] { high, mid, low }, rows.ToArray());
+        }
     }
 }
