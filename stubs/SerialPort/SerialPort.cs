@@ -31,7 +31,10 @@ namespace System.IO.Ports
 
     public class SerialPort : Component
     {
+        // Writes go through m_stream and the reader thread reads m_input: Mono's FileStream keeps
+        // one buffer for both directions, which is not safe to read and write from two threads.
         private FileStream m_stream;
+        private FileStream m_input;
         private readonly Queue<byte> m_received = new Queue<byte>();
 
         public SerialPort()
@@ -79,9 +82,11 @@ namespace System.IO.Ports
         public void Open()
         {
             if (IsOpen) throw new InvalidOperationException("The port is already open.");
-            FileStream stream = new FileStream(PortName, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite, 1);
+            FileStream stream = new FileStream(PortName, FileMode.Open, FileAccess.Write, FileShare.ReadWrite, 1);
+            FileStream input = new FileStream(PortName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite, 1);
             m_stream = stream;
-            Thread reader = new Thread(() => ReadLoop(stream));
+            m_input = input;
+            Thread reader = new Thread(() => ReadLoop(stream, input));
             reader.IsBackground = true;
             reader.Start();
         }
@@ -91,6 +96,8 @@ namespace System.IO.Ports
             FileStream stream = m_stream;
             m_stream = null;
             if (stream != null) stream.Dispose();
+            if (m_input != null) m_input.Dispose();
+            m_input = null;
         }
 
         protected override void Dispose(bool disposing)
@@ -121,7 +128,7 @@ namespace System.IO.Ports
             return read;
         }
 
-        private void ReadLoop(FileStream stream)
+        private void ReadLoop(FileStream stream, FileStream input)
         {
             byte[] chunk = new byte[4096];
             while (stream == m_stream)
@@ -129,7 +136,7 @@ namespace System.IO.Ports
                 int n;
                 try
                 {
-                    n = stream.Read(chunk, 0, chunk.Length);
+                    n = input.Read(chunk, 0, chunk.Length);
                 }
                 catch (Exception)
                 {
