@@ -107,8 +107,8 @@ namespace Balloon_Finder
                 mdbBurstLon = 0;
             }
 
-            // Set count marker for time to burst.
-            miTimeToBurst = m_alFlight.Count;
+            // Set count marker for time to burst; the starting point is minute zero.
+            miTimeToBurst = m_alFlight.Count - 1;
 
             // Step 2: Augment path until landing/ground altitude
             while (((FlightPredictionTrack)m_alFlight[m_alFlight.Count - 1]).Altitude > m_fGroundAltitude)
@@ -139,10 +139,10 @@ namespace Balloon_Finder
             }
 
             // Set count marker for time to ground.
-            miTimeToFall = m_alFlight.Count - miTimeToBurst;
+            miTimeToFall = m_alFlight.Count - 1 - miTimeToBurst;
 
             // Set Total flight time:
-            miTotalFlightTime = m_alFlight.Count;
+            miTotalFlightTime = m_alFlight.Count - 1;
 
             // Extract landing/burst coordinates: Current marker (not lesser!)
             mdbLandingLat = ((FlightPredictionTrack)m_alFlight[m_alFlight.Count - 1]).Latitude;

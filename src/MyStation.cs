@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Globalization;
 
 namespace Balloon_Finder
 {
@@ -79,8 +80,8 @@ namespace Balloon_Finder
 						// Longitude has three degree digits, dddmm.mmmm, so the split is at 3
 						// rather than 2.
 						myLon = GeoMath.ConvertLatLonString(myNS.Substring(0,3), myNS.Substring(3), myWE);
-						mySpd = Convert.ToSingle(getNextValue(strData, ref iPtr));
-						myCrs = Convert.ToSingle(getNextValue(strData, ref iPtr));
+						mySpd = Convert.ToSingle(getNextValue(strData, ref iPtr), CultureInfo.InvariantCulture);
+						myCrs = Convert.ToSingle(getNextValue(strData, ref iPtr), CultureInfo.InvariantCulture);
 						tempValue = getNextValue(strData, ref iPtr);
 						tempValue = getNextValue(strData, ref iPtr);
 						tempValue = getNextValue(strData, ref iPtr);
@@ -114,7 +115,7 @@ namespace Balloon_Finder
 						// satellites and altitude come from here.
 						iNumberSatellites = Convert.ToInt16(getNextValue(strData, ref iPtr));
 						tempValue = getNextValue(strData, ref iPtr);
-						myAlt = Convert.ToSingle(getNextValue(strData, ref iPtr));
+						myAlt = Convert.ToSingle(getNextValue(strData, ref iPtr), CultureInfo.InvariantCulture);
 						dtLastPositionUpdate = DateTime.Now;
 						bUpdatedPosition = true;
 						myCrs = this.m_fCourse;

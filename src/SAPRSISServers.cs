@@ -32,16 +32,18 @@ namespace Balloon_Finder
 				strPath += "Balloon Finder\\APRSIS.xml";
 				XmlSerializer serializer = new XmlSerializer(oS.GetType());
 				// The "Balloon Finder" folder must already exist; if it does not, the error is
-				// only written to the console and nothing is saved.
-				StreamWriter sw = File.CreateText(strPath);
-				serializer.Serialize(sw, oS);
-				sw.Flush();
-				sw.Close();
+				// written to the console and passed on to the caller, and nothing is saved.
+				using (StreamWriter sw = File.CreateText(strPath))
+				{
+					serializer.Serialize(sw, oS);
+					sw.Flush();
+				}
 			}
 			catch (Exception ex)
 			{
 				System.Console.WriteLine("Exception when serializing:");
 				System.Console.WriteLine(ex.Message);
+				throw;
 			}
 
 		}
@@ -56,10 +58,11 @@ namespace Balloon_Finder
 			try
 			{
 				XmlSerializer deserializer = new XmlSerializer(typeof(SAPRSISServers));
-				StreamReader sr = File.OpenText(strPath);
-				SAPRSISServers oSettingsRead = (SAPRSISServers)deserializer.Deserialize(sr);
-				sr.Close();
-				return oSettingsRead;
+				using (StreamReader sr = File.OpenText(strPath))
+				{
+					SAPRSISServers oSettingsRead = (SAPRSISServers)deserializer.Deserialize(sr);
+					return oSettingsRead;
+				}
 			}
 			catch (Exception)
 			{

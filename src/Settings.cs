@@ -555,9 +555,11 @@ namespace Balloon_Finder
                 // Stored as "1" or "0" to match the "!= \"0\"" test in getTrackedStations.
                 tsk.SetValue("Is Balloon", oTrackedStation.IsBalloon ? "1" : "0");
                 tsk.SetValue("Terminal Descent Rate", oTrackedStation.TerminalDescentRate);
+                tsk.Close();
                 // End Create Callsign
 
             }
+            k.Close();
         }
         /// <summary>
         /// Rebuilds the station list from the callsign subkeys under "Tracked". If that key does
@@ -574,6 +576,7 @@ namespace Balloon_Finder
             if (k == null)
             {
                 k = Registry.CurrentUser.CreateSubKey(REG_BASE_PATH + "Tracked");
+                k.Close();
                 return arryTrackedStations;
             }
 
@@ -596,6 +599,7 @@ namespace Balloon_Finder
                 oTrackedStation.TerminalDescentRate = Convert.ToSingle(getHKCUSubPath("Tracked\\" + strCS, "Terminal Descent Rate", "0"));
                 arryTrackedStations.Add(oTrackedStation);
             }
+            k.Close();
 
             return arryTrackedStations;
         }
@@ -792,8 +796,8 @@ namespace Balloon_Finder
                 }
                 catch (Exception)
                 {
-                    // Some sort of problem with settings, so just set it to Now, UTC .....
-                    dt = DateTime.UtcNow;
+                    // Some sort of problem with settings, so just set it to Now, local time.
+                    dt = DateTime.Now;
                 }
                 return dt;
             }
@@ -1009,14 +1013,13 @@ namespace Balloon_Finder
             return strDefaultValue;
         }
         /// <summary>
-        /// Integer settings are stored as decimal text and read back through Convert.ToInt16. A
-        /// stored value must therefore lie between -32768 and 32767 and parse as a whole number, or
-        /// the conversion throws to the caller. For example, "1800" reads back as 1800, while
-        /// "40000" or "12.5" throws.
+        /// Integer settings are stored as decimal text and read back through Convert.ToInt32. A
+        /// stored value must parse as a whole number, or the conversion throws to the caller. For
+        /// example, "57600" reads back as 57600, while "12.5" throws.
         /// </summary>
         private static int getHKCU(string strName, int iDefaultValue)
         {
-            return Convert.ToInt16(getHKCU(strName, iDefaultValue.ToString()));
+            return Convert.ToInt32(getHKCU(strName, iDefaultValue.ToString()));
         }
         /// <summary>
         /// Booleans are stored as "1" or "0". Any stored text other than exactly "0" reads as true,

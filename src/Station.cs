@@ -2,6 +2,7 @@ namespace Balloon_Finder
 {
     using System;
     using System.Collections;
+    using System.Globalization;
 
     internal class Station
     {
@@ -239,8 +240,8 @@ namespace Balloon_Finder
                                 strLat = this.GetNextValue(strData, ref iPtr);
                                 strLon = this.GetNextValue(strData, ref iPtr);
                                 dbLon = GeoMath.ConvertLatLonString(strLat.Substring(0, 3), strLat.Substring(3), strLon);
-                                fSpd = Convert.ToSingle(this.GetNextValue(strData, ref iPtr));
-                                fCrs = Convert.ToSingle(this.GetNextValue(strData, ref iPtr));
+                                fSpd = Convert.ToSingle(this.GetNextValue(strData, ref iPtr), CultureInfo.InvariantCulture);
+                                fCrs = Convert.ToSingle(this.GetNextValue(strData, ref iPtr), CultureInfo.InvariantCulture);
                                 this.GetNextValue(strData, ref iPtr);
                                 this.GetNextValue(strData, ref iPtr);
                                 this.GetNextValue(strData, ref iPtr);
@@ -273,7 +274,7 @@ namespace Balloon_Finder
                                 this.GetNextValue(strData, ref iPtr); //GPSQuality
                                 this.m_iNumberSatellites = Convert.ToInt16(this.GetNextValue(strData, ref iPtr));
                                 this.GetNextValue(strData, ref iPtr); //HDOP
-                                fAlt = Convert.ToSingle(this.GetNextValue(strData, ref iPtr));
+                                fAlt = Convert.ToSingle(this.GetNextValue(strData, ref iPtr), CultureInfo.InvariantCulture);
                                 Altitude_Found = true;
 
                                 this.dtLastPositionUpdate = DateTime.Now;
@@ -314,7 +315,7 @@ namespace Balloon_Finder
                         if (iPtrA > 0)
                         {
                             // The altitude after "/A=" is 6 digits in feet and is stored in
-                            // meters. The "@" branch below reads only 5 digits.
+                            // meters.
                             fAlt = Convert.ToSingle(strData.Substring(iPtrA + 3, 6));
                             fAlt = GeoMath.ConvertFeetToMeters(fAlt);
                             Altitude_Found = true;
@@ -404,6 +405,7 @@ namespace Balloon_Finder
                                 d2 = aryExtra[1] - 33;
                                 fAlt = Convert.ToSingle(Math.Pow(1.002, d1 + d2));
                                 fAlt = GeoMath.ConvertFeetToMeters(fAlt);
+                                Altitude_Found = true;
                             }
                             else if (aryExtra[0] >= '!' && aryExtra[0] <= 'z')
                             {
@@ -497,7 +499,7 @@ namespace Balloon_Finder
                         iPtrA = strData.IndexOf("/A=");
                         if (iPtrA > 0)
                         {
-                            fAlt = Convert.ToSingle(strData.Substring(iPtrA + 3, 5));
+                            fAlt = Convert.ToSingle(strData.Substring(iPtrA + 3, 6));
                             fAlt = GeoMath.ConvertFeetToMeters(fAlt);
                             Altitude_Found = true;
                         }
@@ -607,9 +609,8 @@ namespace Balloon_Finder
                         }
                         else
                         {
-                            // With no altitude in a Mic-E report, altitude is set to 0 rather than
-                            // the previous value.
-                            fAlt = 0;
+                            // With no altitude in a Mic-E report, the previous altitude is kept.
+                            fAlt = this.m_fAltitude;
                         }
                         this.UpdatePosition(dbLat, dbLon, fAlt, fCrs, fSpd);
                     }
@@ -1223,6 +1224,10 @@ namespace Balloon_Finder
             {
                 return m_bIsIgateable;
             }
+            set
+            {
+                m_bIsIgateable = value;
+            }
         }
 
         public string IgateablePacket
@@ -1323,12 +1328,12 @@ namespace Balloon_Finder
             {
                 if (this.bUpdatedTelemetry)
                 {
-                    this.bUpdatedPosition = false;
+                    this.bUpdatedTelemetry = false;
                     return true;
                 }
                 else
                 {
-                    return true;
+                    return false;
                 }
             }
         }

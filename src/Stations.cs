@@ -236,7 +236,7 @@ namespace Balloon_Finder
             result = false;
             foreach (Station s in base.List)
             {
-                if (s.Callsign == strCallsign)
+                if (s.Callsign == strCallsign.ToUpper())
                 {
                     s.IsPrimaryTracked = true;
                     s.IsTracked = true;
@@ -291,7 +291,7 @@ namespace Balloon_Finder
                     isMatched = false;
                     foreach (Station s in List)
                     {
-                        if (s.Callsign == trackedStation.Callsign)
+                        if (s.Callsign == trackedStation.Callsign.ToUpper())
                         {
                             s.IsTracked = true;
                             s.PredictedAscentRate = trackedStation.AscentRate;
@@ -305,13 +305,12 @@ namespace Balloon_Finder
                     }
                     if (!isMatched)
                     {
-                        // Add upper-cases the callsign but the search below compares it as given,
-                        // so a lower-case entry gets added without its predictions copied over.
+                        // Add upper-cases the callsign, so the search below compares it upper-cased.
                         Add(trackedStation.Callsign,true);
 
                         foreach (Station s in List)
                         {
-                            if (s.Callsign == trackedStation.Callsign)
+                            if (s.Callsign == trackedStation.Callsign.ToUpper())
                             {
                                 s.IsTracked = true;
                                 s.PredictedAscentRate = trackedStation.AscentRate;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Text;
 using System.Windows.Forms;
 
@@ -58,7 +59,7 @@ namespace Balloon_Finder
 			else
 			{
 				uri += "&start_year=" + forecastStart.Year;
-				uri += "&start_month_name=" + forecastStart.ToString("MMM");
+				uri += "&start_month_name=" + forecastStart.ToString("MMM", CultureInfo.InvariantCulture);
 				uri += "&start_mday=" + forecastStart.Day;
 				uri += "&start_hour=" + forecastStart.Hour;
 				uri += "&start_min=" + forecastStart.Minute;
@@ -69,7 +70,7 @@ namespace Balloon_Finder
 			uri += "&fcst_len=shortest";
 
 			// The airport field takes "lat,lon" with the comma URL-encoded as %2C.
-			uri += "&airport=" + airportPoint.Latitude + "%2C" + airportPoint.Longitude;
+			uri += "&airport=" + airportPoint.Latitude.ToString(CultureInfo.InvariantCulture) + "%2C" + airportPoint.Longitude.ToString(CultureInfo.InvariantCulture);
 			uri += "&text=Ascii"; // GSL format.
 
 			// Times.

@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Globalization;
 using System.Windows.Forms;
 
 namespace Balloon_Finder
@@ -118,11 +119,12 @@ namespace Balloon_Finder
 		}
 
 		/// <summary>
-		/// Reports a field that is not a number and leaves the form open.
+		/// Reports a field that is not a number with a '.' decimal point, as the stored defaults
+		/// are written, and leaves the form open.
 		/// </summary>
 		private bool parse(TextBox Field, Label Caption, out double Value)
 		{
-			if (double.TryParse(Field.Text, out Value)) return true;
+			if (double.TryParse(Field.Text, NumberStyles.Float, CultureInfo.InvariantCulture, out Value)) return true;
 			MessageBox.Show(Caption.Text + " must be a number: \"" + Field.Text + "\".", "Ad-Hoc Prediction");
 			Field.Focus();
 			return false;

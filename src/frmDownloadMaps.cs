@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Data;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
@@ -51,8 +52,18 @@ namespace Balloon_Finder
         {
             if (btnDownloadCancel.Text == "Download")
             {
-                // Convert uses the current culture and throws on text that is not a number.
-                downloadBatch(Convert.ToDouble(txtTopLat.Text), Convert.ToDouble(txtLeftLon.Text), Convert.ToDouble(txtBottomLat.Text), Convert.ToDouble(txtRightLon.Text), Convert.ToInt16(txtZoomLevel.Value));
+                // The corners are read with a '.' decimal point, as the regions file and the
+                // defaults write them. Text that is not such a number queues nothing.
+                try
+                {
+                    downloadBatch(double.Parse(txtTopLat.Text, NumberStyles.Float, CultureInfo.InvariantCulture), double.Parse(txtLeftLon.Text, NumberStyles.Float, CultureInfo.InvariantCulture),
+                        double.Parse(txtBottomLat.Text, NumberStyles.Float, CultureInfo.InvariantCulture), double.Parse(txtRightLon.Text, NumberStyles.Float, CultureInfo.InvariantCulture), Convert.ToInt16(txtZoomLevel.Value));
+                }
+                catch (FormatException)
+                {
+                    MessageBox.Show("The latitudes and longitudes must be numbers, such as 46.00.", "Balloon Finder", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    return;
+                }
                 timerStatus.Enabled = true;
                 btnDownloadCancel.Text = "Cancel";
             }
@@ -60,6 +71,7 @@ namespace Balloon_Finder
             {
                 timerStatus.Enabled = false;
                 progressBar1.Value = 0;
+                Program.oMapsDownloader.clearDownloadQueue();
                 btnDownloadCancel.Text = "Download";
             }
         }
@@ -199,7 +211,9 @@ namespace Balloon_Finder
             // The path is relative to the current directory, and the spinner keeps the value
             // between 1 and 14.
             string imageFilePath = appPath + "\\Media\\map_samples\\" + txtZoomLevel.Value.ToString() + ".png";
+            Image oldImage = picZoomSample.Image;
             picZoomSample.Image = Image.FromFile(imageFilePath);
+            if (oldImage != null) oldImage.Dispose();
         }
 
         private void timerStatus_Tick(object sender, EventArgs e)

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Globalization;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -199,16 +200,14 @@ namespace Balloon_Finder
 				DateTime dtCurrent = System.DateTime.Now;
 				TimeSpan tsUpdate = dtCurrent.Subtract(m_dtLastUpdateSound);
 				TimeSpan tsAnnunciate = dtCurrent.Subtract(_LastAnnunciate);
-				// Only the Hours, Minutes and Seconds parts of the span are summed, so whole days
-				// drop out. For example, 1 day 0 h 2 min 5 s counts as 125 seconds, and 2 h 3 min
-				// 4 s counts as 7384.
-				if (Math.Abs((tsUpdate.Hours * 3600) + (tsUpdate.Minutes * 60) + (tsUpdate.Seconds)) > Settings.MinSecondsBetweenSounds)
+				// The whole span counts, days included, so the first update after start pings.
+				if (Math.Abs(tsUpdate.TotalSeconds) > Settings.MinSecondsBetweenSounds)
 				{
 					bPingStation = true;
 				}
 				// A MinutesBetweenAnnunciate of 0 turns off timed announcements. The threshold is
 				// in minutes, so it is converted to seconds here; for example, 5 gives 300.
-				if (Settings.MinutesBetweenAnnunciate != 0 && Math.Abs((tsAnnunciate.Hours * 3600) + (tsAnnunciate.Minutes * 60) + (tsAnnunciate.Seconds)) > Settings.MinutesBetweenAnnunciate*60)
+				if (Settings.MinutesBetweenAnnunciate != 0 && Math.Abs(tsAnnunciate.TotalSeconds) > Settings.MinutesBetweenAnnunciate*60)
 				{
 					bAnnunciate = true;
 				}
@@ -292,6 +291,12 @@ namespace Balloon_Finder
 								LocalStation.UpdatedPosition = true;
 							}
 						}
+						else if (LocalStation.IsPrimaryTracked == false && LocalStation.IsAdhocPrediction == false)
+						{
+							// Tracked stations are drawn on m_OverlayStations too, so they are
+							// redrawn as well.
+							LocalStation.UpdatedPosition = true;
+						}
 					}
 					//reset
 					m_cleanupMapCounter = Settings.MapPurgeFrequency;
@@ -341,13 +346,14 @@ namespace Balloon_Finder
 							else
 							{
 								// Untracked stations beyond PlotRadius of my station are dropped
-								// from the collection, not just hidden.
-								AggregatedStations.Add(LocalStation);
+								// from the collection, not just hidden. Tracked ones are kept.
+								if (LocalStation.IsTracked == false) AggregatedStations.Add(LocalStation);
 							}
 						}
 
 						string igateString = LocalStation.IgateablePacket;
-						if (igateString != "")
+						// A packet is gated once; a redraw of the same report sends nothing.
+						if (igateString != "" && LocalStation.IsUpdateIgateable)
 						{
 							// iGateMode 1 forwards only tracked stations, and 2 forwards every
 							// station; any other value forwards nothing. A failed send marks the
@@ -360,9 +366,10 @@ namespace Balloon_Finder
 								}
 							}
 						}
-						// Clearing the flag stops the same position from being replotted,
+						// Clearing the flags stops the same position from being replotted,
 						// announced and forwarded on every tick.
 						LocalStation.UpdatedPosition = false;
+						LocalStation.IsUpdateIgateable = false;
 					}
 				}
 
@@ -400,7 +407,7 @@ namespace Balloon_Finder
 
 						if (_SendTelnetLogon == 0)
 						{
-							m_bTelnetOpen = false;
+							DisconnectFromTelnet();
 						}
 					}
 				}
@@ -461,10 +468,10 @@ namespace Balloon_Finder
             fSplash.setStatus("Populating Station Information.");
 			//grab settings for mystation
 			Program.MyStation.Callsign = Settings.MyStationCallsign;
-			// These conversions throw on text that doesn't parse. Altitude must fit in a 16-bit
-			// signed value.
-			Program.MyStation.Latitude = Convert.ToDouble(Settings.MyStationLatitude);
-			Program.MyStation.Longitude = Convert.ToDouble(Settings.MyStationLongitude);
+			// These conversions throw on text that doesn't parse; the position is stored with a
+			// '.' decimal point. Altitude must fit in a 16-bit signed value.
+			Program.MyStation.Latitude = Convert.ToDouble(Settings.MyStationLatitude, CultureInfo.InvariantCulture);
+			Program.MyStation.Longitude = Convert.ToDouble(Settings.MyStationLongitude, CultureInfo.InvariantCulture);
 			Program.MyStation.Altitude = Convert.ToInt16(Settings.MyStationAltitude);
 
 			//grab setting for GPS pin
@@ -629,11 +636,13 @@ namespace Balloon_Finder
 			catch (Exception e2)
 			{
 				Program.ErrorLog.WriteError("Problem connecting to APRS-IS. " + e2.Message);
+				return;
 			}
 
-			// These flags are set as soon as the connect is started, not when it completes, and
-			// also after a connect exception. The logon retries on the map timer run against this
-			// state.
+			// These flags are set as soon as the connect is started, not when it completes. The
+			// logon retries on the map timer run against this state, and the idle time counts
+			// from now.
+			_lastTelnetReceived = System.DateTime.Now;
 			m_bTelnetOpen = true;
 			statusTelnet.BackColor = Color.Green;
 			mnuToolsOpenAPRSISPort.Checked = true;
@@ -807,6 +816,15 @@ namespace Balloon_Finder
 				{
 					mnuToolsOpenAPRSISPort.Checked = false;
 				}
+				else
+				{
+					// On the form's thread, the current link, if still marked open, is marked
+					// closed.
+					this.BeginInvoke(new MethodInvoker(delegate
+					{
+						if (sock == m_sockTelnet && mnuToolsOpenAPRSISPort.Checked) DisconnectFromTelnet();
+					}));
+				}
 
 				sock.Close();
 			}
@@ -931,7 +949,11 @@ namespace Balloon_Finder
 			int col = (int)(symbolNumber % 16)*64;
 
 			Bitmap B = new Bitmap(dimension,dimension);
-			System.Drawing.Graphics.FromImage(B).DrawImage(m_Sprites.Clone(new Rectangle(col,row,64,64), m_Sprites.PixelFormat), 0, 0, dimension, dimension);
+			using (System.Drawing.Graphics G = System.Drawing.Graphics.FromImage(B))
+			using (Bitmap sprite = m_Sprites.Clone(new Rectangle(col,row,64,64), m_Sprites.PixelFormat))
+			{
+				G.DrawImage(sprite, 0, 0, dimension, dimension);
+			}
 
 			return B;
 		}

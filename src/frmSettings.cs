@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Globalization;
 using System.Windows.Forms;
 
 namespace Balloon_Finder
@@ -101,6 +102,14 @@ namespace Balloon_Finder
 
 		private void btnOK_Click(object sender, EventArgs e)
 		{
+			// Nothing is saved until the position reads as numbers, latitude and longitude with a
+			// '.' decimal point, so the dialog stays open.
+			double dbValue;
+			if (!double.TryParse(txtMyStationLatitude.Text, NumberStyles.Float, CultureInfo.InvariantCulture, out dbValue) ||
+				!double.TryParse(txtMyStationLongitude.Text, NumberStyles.Float, CultureInfo.InvariantCulture, out dbValue) || !double.TryParse(txtMyStationAltitude.Text, out dbValue)) {
+				MessageBox.Show("My Station's latitude and longitude must be numbers such as 39.8333, and its altitude a number.", "Balloon Finder", MessageBoxButtons.OK, MessageBoxIcon.Information);
+				return;
+			}
 			saveSettings();
 			Close();
 		}
@@ -155,7 +164,7 @@ namespace Balloon_Finder
 			// Items read "COMn" or "COMn - description", so only the text before the first space
 			// is kept. For example, "COM3 - USB Serial Device" gives "COM3".
 			Settings.commTNCPortName = cmboTNCCommPort.SelectedItem.ToString().Split(' ')[0];
-			Settings.commTNCBaudRate = Convert.ToInt16(cmboTNCBaud.SelectedItem);
+			Settings.commTNCBaudRate = Convert.ToInt32(cmboTNCBaud.SelectedItem);
 			// These labels must match the designer items exactly. The codes 1, 2, 11 and 12 must
 			// stay in step with the switch in loadSettings.
 			switch (cmboTNCType.SelectedItem.ToString()) {
@@ -197,17 +206,17 @@ namespace Balloon_Finder
 
 			// GPS
 			Settings.commGPSPortName = cmboGPSCommPort.SelectedItem.ToString().Split(' ')[0];
-			Settings.commGPSBaudRate = Convert.ToInt16(cmboGPSBaudRate.SelectedItem.ToString());
+			Settings.commGPSBaudRate = Convert.ToInt32(cmboGPSBaudRate.SelectedItem.ToString());
 			Settings.MyStationLatitude = txtMyStationLatitude.Text;
 			Settings.MyStationLongitude = txtMyStationLongitude.Text;
 			// The box is in feet but the setting is in meters, rounded to a whole number.
 			// loadSettings converts back to feet and shows it with no decimals.
-			Settings.MyStationAltitude = Convert.ToInt32(GeoMath.ConvertFeetToMeters((float)Convert.ToInt32(txtMyStationAltitude.Text)));
+			Settings.MyStationAltitude = Convert.ToInt32(GeoMath.ConvertFeetToMeters(Convert.ToSingle(txtMyStationAltitude.Text)));
 
 			// Load the values to their live variables
 			Program.MyStation.SymbolNumber = Convert.ToInt16(Settings.MyStationSymbolGPS, 16);
-			Program.MyStation.Latitude = Convert.ToDouble(Settings.MyStationLatitude);
-			Program.MyStation.Longitude = Convert.ToDouble(Settings.MyStationLongitude);
+			Program.MyStation.Latitude = Convert.ToDouble(Settings.MyStationLatitude, CultureInfo.InvariantCulture);
+			Program.MyStation.Longitude = Convert.ToDouble(Settings.MyStationLongitude, CultureInfo.InvariantCulture);
 			Program.MyStation.Altitude = Settings.MyStationAltitude;
 
 			// Beacon

@@ -16,8 +16,8 @@ namespace BalloonFinder.Tests
             Assert.Same(S, Program.Stations[0]);
             Assert.True(S.IsAdhocPrediction);
             Assert.Equal("AD-HOC", S.Callsign);
-            // Ten minutes up from 450 m to 3450 m, counting the start; without wind it lands where it started.
-            Assert.Equal(11, S.PredictedMinutesToBurst);
+            // Ten minutes up from 450 m to 3450 m; without wind it lands where it started.
+            Assert.Equal(10, S.PredictedMinutesToBurst);
             Assert.Equal(38, S.PredictedBurstLatitude, 6);
             Assert.True(S.PredictedMinutesToLanding > S.PredictedMinutesToBurst + 5);
             Assert.Equal(-97, S.PredictedLandingLongitude, 6);
@@ -27,7 +27,7 @@ namespace BalloonFinder.Tests
 
             Assert.Single(Program.Stations);
             Assert.Equal(3450, S.PredictedBurstAltitude);
-            Assert.Equal(1, S.PredictedMinutesToBurst);
+            Assert.Equal(0, S.PredictedMinutesToBurst);
             Assert.Equal(0, S.PredictedBurstLatitude);
             Assert.Equal(ascendingMinutes - 10, S.PredictedMinutesToLanding);
         }

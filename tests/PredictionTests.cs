@@ -27,13 +27,13 @@ namespace BalloonFinder.Tests
             S.ParseDataString("KD0BAL-11>APRS:/153000h3950.00N/09835.00WO090/020/A=003281", false);
             S.ParseDataString("KD0BAL-11>APRS:/153100h3950.00N/09835.00WO090/020/A=006562", false);
 
-            // From 2000 m at 300 m/min: ten minutes up to 5000 m, counting the start as one.
-            Assert.Equal(11, S.PredictedMinutesToBurst);
+            // From 2000 m at 300 m/min: ten minutes up to 5000 m.
+            Assert.Equal(10, S.PredictedMinutesToBurst);
             Assert.Equal(S.Latitude, S.PredictedBurstLatitude, 6);
             Assert.Equal(S.Longitude + 10 * LON_PER_MINUTE, S.PredictedBurstLongitude, 6);
             Assert.True(S.PredictedMinutesToLanding > S.PredictedMinutesToBurst + 5);
             Assert.Equal(S.Latitude, S.PredictedLandingLatitude, 6);
-            Assert.Equal(S.Longitude + (S.PredictedMinutesToLanding - 1) * LON_PER_MINUTE, S.PredictedLandingLongitude, 6);
+            Assert.Equal(S.Longitude + S.PredictedMinutesToLanding * LON_PER_MINUTE, S.PredictedLandingLongitude, 6);
             Assert.Equal(20 * 0.5144, S.PredictedMaxSpeed, 3);
             Assert.Equal(1000, S.PredictedMaxSpeedAltitude, 0);
             Assert.Equal(2, S.WindsCount);
@@ -46,14 +46,14 @@ namespace BalloonFinder.Tests
             S.ParseDataString("KD0BAL-11>APRS:!3950.00N/09835.00WO090/020/A=010499", false);
 
             ArrayList path = S.GetPredictionPath();
-            Assert.Equal(3, S.PredictedMinutesToBurst);
+            Assert.Equal(2, S.PredictedMinutesToBurst);
             Assert.Equal(3600f, ((Station.LocationHistory)path[2]).Alt);
             Assert.True(((Station.LocationHistory)path[3]).Descending);
 
             S.ParseDataString("KD0BAL-11>APRS:!3950.00N/09834.00WO090/020/A=009843", false);
 
             Assert.True(S.PerceivedBurst);
-            Assert.Equal(1, S.PredictedMinutesToBurst);
+            Assert.Equal(0, S.PredictedMinutesToBurst);
             Assert.Equal(0, S.PredictedBurstLatitude);
             foreach (Station.LocationHistory point in S.GetPredictionPath())
             {

@@ -30,6 +30,19 @@ namespace BalloonFinder.Tests
             Assert.Equal("N0CALL-9>" + Settings.BeaconPath + ":!3948.60N/09836.00Wj045/020/A=004050 {" + Settings.BeaconComment + "}",
                 me.buildAPRSPosition(true));
             Assert.StartsWith("!3948.60N/", me.buildAPRSPosition(false));
+
+            // NMEA decimals have a point whatever the culture.
+            StationsTests.UnderCommaCulture(() =>
+            {
+                me.parseDataString(RMC.Replace("020.0", "030.5"));
+                me.parseDataString(GGA.Replace("1234.5", "1300.5"));
+            });
+            Assert.Equal(30.5f, me.Speed);
+            Assert.Equal(1300.5f, me.Altitude);
+
+            // A common baud rate above 32767 is stored and read back.
+            Settings.commGPSBaudRate = 57600;
+            Assert.Equal(57600, Settings.commGPSBaudRate);
         }
 
         [Fact]

@@ -1,3 +1,5 @@
+using System;
+using System.Globalization;
 using System.Threading;
 using Balloon_Finder;
 using Xunit;
@@ -26,6 +28,23 @@ namespace BalloonFinder.Tests
             return stations.getStation(callsign);
         }
 
+        /// <summary>
+        /// Runs the action under a culture that writes decimals with a comma.
+        /// </summary>
+        internal static void UnderCommaCulture(Action action)
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                action();
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
         private static void AssertPosition(Station s, double lat, double lon, double altMeters, int symbol)
         {
             Assert.NotNull(s);
@@ -45,7 +64,7 @@ namespace BalloonFinder.Tests
                 "KD0HOM>APRS,TCPIP*:=3948.00N/09837.20W-Home station",
                 "KD0CMP>APRS,TCPIP*:=/:?z15WNN>7P[ compressed",
                 "KD0CAR-9>APRS,WIDE1-1:!3951.00N/09833.00W>090/035/A=001520 chase car",
-                "KD0WX>APRS:@121530z3946.80N/09831.20W_270/010g015t045/A=01450",
+                "KD0WX>APRS:@121530z3946.80N/09831.20W_270/010g015t045/A=001450",
                 "KD0MIC-9>395P0P,WIDE1-1:`~?&n vO/>\"DC}Mic-E tracker",
                 "KD0OBJ>APRS:;LAUNCH   *121500z3949.80N/09834.80WOLaunch site");
 
@@ -58,6 +77,7 @@ namespace BalloonFinder.Tests
             AssertPosition(balloon, 39.845, -98.55, 999.7, 46);
             Assert.Equal(90, balloon.Course);
             Assert.Equal(20, balloon.Speed);
+            Assert.False(balloon.UpdatedTelemetry);
             AssertPosition(Find(stations, "KD0HOM"), 39.8, -98.62, 0, 12);
             AssertPosition(Find(stations, "KD0CMP"), 39.87, -98.5, 0, 29);
             AssertPosition(Find(stations, "KD0CAR-9"), 39.85, -98.55, 463.3, 29);
@@ -70,6 +90,9 @@ namespace BalloonFinder.Tests
             Assert.Equal(20, micE.Speed);
             // An object is filed under its own name, not under the station that sent it.
             AssertPosition(Find(stations, "LAUNCH"), 39.83, -98.58, 0, 46);
+
+            // NMEA decimals have a point whatever the culture.
+            UnderCommaCulture(() => AssertPosition(Find(Hear("KD0GPS-7>GPSLK:$GPGGA,153001,3948.700,N,09836.100,W,1,08,0.9,1234.5,M,,,*00"), "KD0GPS-7"), 39.811667, -98.601667, 1234.5, 6));
         }
 
         [Fact]
@@ -121,7 +144,9 @@ namespace BalloonFinder.Tests
                 "KD0BAL-11>APRS:!3950.00N/09833.00WO/A=006562",
                 "KD0BAL-11>APRS:!3950.10N/09833.00WO/A=011483",
                 "KD0LOW-11>APRS:!3950.00N/09833.00WO/A=008202",
-                "KD0LOW-11>APRS:!3950.10N/09833.00WO/A=006562");
+                "KD0LOW-11>APRS:!3950.10N/09833.00WO/A=006562",
+                "KD0MIC-11>395P0P:`~?&n vO/>\"ZA}balloon",
+                "KD0MIC-11>395P0P:`~?&n vO/>balloon without altitude");
             Station balloon = Find(stations, "KD0BAL-11");
             Assert.False(balloon.PerceivedBurst);
 
@@ -132,25 +157,32 @@ namespace BalloonFinder.Tests
             Assert.Equal(3500, balloon.PerceivedBurstAltitude, 0);
             // The other balloon fell too, but never from above 3000 m.
             Assert.False(Find(stations, "KD0LOW-11").PerceivedBurst);
+            // A Mic-E report without altitude keeps the one before.
+            Assert.Equal(3500, Find(stations, "KD0MIC-11").Altitude);
+            Assert.False(Find(stations, "KD0MIC-11").PerceivedBurst);
         }
 
         [Fact]
         public void VerticalSpeedIsAveragedOverReportsWithAltitude()
         {
-            Stations stations = Hear("KD0BAL-11>APRS:!3950.00N/09833.00WO/A=003281");
+            // The second balloon sends compressed reports, whose altitude is 1.002^n feet.
+            Stations stations = Hear("KD0BAL-11>APRS:!3950.00N/09833.00WO/A=003281", "KD0CMP-11>APRS:!/:?z15WNNOMQS");
             Station balloon = stations[0];
             Assert.Equal(0, balloon.GetVerticalSpeedAverage());
 
             Thread.Sleep(1100);
             stations.AddNewLine("KD0BAL-11>APRS:!3950.10N/09833.00WO/A=003445", false);
+            stations.AddNewLine("KD0CMP-11>APRS:!/:?z15WNNOMiS", false);
             stations.AddNewLine("KD0BAL-11>APRS:!3950.20N/09833.00WO no altitude", false);
             stations.parseLines();
             Thread.Sleep(1100);
             stations.AddNewLine("KD0BAL-11>APRS:!3950.30N/09833.00WO/A=003609", false);
+            stations.AddNewLine("KD0CMP-11>APRS:!/:?z15WNNON&S", false);
             stations.parseLines();
 
             // 1000 m to 1100 m over 2 s is 3000 m a minute.
             Assert.InRange(balloon.GetVerticalSpeedAverage(), 2990, 3010);
+            Assert.InRange(stations[1].GetVerticalSpeedAverage(), 2990, 3030);
         }
     }
 }

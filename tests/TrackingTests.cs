@@ -66,6 +66,11 @@ namespace BalloonFinder.Tests
             stations.setPrimaryTracked("");
             Assert.False(s.IsPrimaryTracked);
             Assert.Equal(2, stations.Count);
+
+            // A callsign in lower case is the same station.
+            stations.setPrimaryTracked("kd0new-11");
+            Assert.True(s.IsPrimaryTracked);
+            Assert.Equal(2, stations.Count);
         }
 
         [Fact]

@@ -102,6 +102,8 @@ namespace BalloonFinder.Tests
             long start = (long)(new DateTime(2026, 12, 14, 10, 45, 0) - new DateTime(1970, 1, 1)).TotalSeconds;
             Assert.Equal("https://rucsoundings.noaa.gov/get_soundings.cgi?data_source=Op40&start_year=2026&start_month_name=Dec&start_mday=14" +
                 "&start_hour=10&start_min=45&n_hrs=1.0&fcst_len=shortest&airport=38.5%2C-97.25&text=Ascii&startSecs=" + start + "&endSecs=" + (start + 3600), timed);
+            // The month's name and the position are the same whatever the culture.
+            StationsTests.UnderCommaCulture(() => Assert.Equal(timed, WindForecast.BuildDownloadURI("Op40 (18 hour) @ 2026-12-14 10:45", point)));
         }
     }
 }
