@@ -19,7 +19,7 @@ namespace Balloon_Finder
             }
             set
             {
-                setHKLM("APRS Server Callsign", value);
+                setHKCU("APRS Server Callsign", value);
             }
         }
         public static string APRSTelnetPassword
@@ -30,7 +30,7 @@ namespace Balloon_Finder
             }
             set
             {
-                setHKLM("APRS Server Password", value);
+                setHKCU("APRS Server Password", value);
             }
         }
         public static string APRSTelnetServer
@@ -41,7 +41,7 @@ namespace Balloon_Finder
             }
             set
             {
-                setHKLM("APRS Server Hostname", value);
+                setHKCU("APRS Server Hostname", value);
             }
         }
         public static int APRSTelnetPort
@@ -52,7 +52,7 @@ namespace Balloon_Finder
             }
             set
             {
-                setHKLM("APRS Server Port", value);
+                setHKCU("APRS Server Port", value);
             }
         }
         public static string APRSTelnetFilter
@@ -63,7 +63,7 @@ namespace Balloon_Finder
             }
             set
             {
-                setHKLM("APRS Server Filter", value);
+                setHKCU("APRS Server Filter", value);
             }
         }
 
@@ -75,7 +75,7 @@ namespace Balloon_Finder
             }
             set
             {
-                setHKLM("iGate Mode", value);
+                setHKCU("iGate Mode", value);
             }
         }
 
@@ -90,7 +90,7 @@ namespace Balloon_Finder
             }
             set
             {
-                setHKLM("commTNC PortName", value);
+                setHKCU("commTNC PortName", value);
 
             }
         }
@@ -102,7 +102,7 @@ namespace Balloon_Finder
             }
             set
             {
-                setHKLM("commTNC BaudRate", value);
+                setHKCU("commTNC BaudRate", value);
             }
         }
         /// <summary>
@@ -124,7 +124,7 @@ namespace Balloon_Finder
             }
             set
             {
-                setHKLM("commTNC Handshake", value);
+                setHKCU("commTNC Handshake", value);
 
             }
         }
@@ -150,7 +150,7 @@ namespace Balloon_Finder
             }
             set
             {
-                setHKLM("commTNC Read Timeout", value);
+                setHKCU("commTNC Read Timeout", value);
 
             }
         }
@@ -183,7 +183,7 @@ namespace Balloon_Finder
             }
             set
             {
-                setHKLM("commTNC Write Timeout", value);
+                setHKCU("commTNC Write Timeout", value);
 
             }
         }
@@ -195,7 +195,7 @@ namespace Balloon_Finder
             }
             set
             {
-                setHKLM("commTNC Type", value);
+                setHKCU("commTNC Type", value);
 
             }
         }
@@ -210,7 +210,7 @@ namespace Balloon_Finder
             }
             set
             {
-                setHKLM("commGPS PortName", value);
+                setHKCU("commGPS PortName", value);
             }
         }
 
@@ -222,7 +222,7 @@ namespace Balloon_Finder
             }
             set
             {
-                setHKLM("commGPS BaudRate", value);
+                setHKCU("commGPS BaudRate", value);
             }
         }
         public static int commGPSDataBits
@@ -241,7 +241,7 @@ namespace Balloon_Finder
             }
             set
             {
-                setHKLM("commGPS Handshake", value);
+                setHKCU("commGPS Handshake", value);
             }
         }
         #endregion
@@ -255,7 +255,7 @@ namespace Balloon_Finder
             }
             set
             {
-                setHKLM("Purge Stations from Collection", value);
+                setHKCU("Purge Stations from Collection", value);
             }
         }
         public static int MapPurgeFrequency
@@ -266,7 +266,7 @@ namespace Balloon_Finder
             }
             set
             {
-                setHKLM("Purge Map Freq", value);
+                setHKCU("Purge Map Freq", value);
             }
         }
         public static bool UseMetricUnits
@@ -277,7 +277,7 @@ namespace Balloon_Finder
             }
             set
             {
-                setHKLM("Use Metric Units", value);
+                setHKCU("Use Metric Units", value);
             }
         }
 
@@ -297,7 +297,7 @@ namespace Balloon_Finder
             {
                 // For example, 0 or 301 is stored as 10, while 300 is stored unchanged.
                 if (value < 1 || value > 300) value = 10;
-                setHKLM("Beacon Delay Minutes", value);
+                setHKCU("Beacon Delay Minutes", value);
             }
         }
 
@@ -309,7 +309,7 @@ namespace Balloon_Finder
             }
             set
             {
-                setHKLM("Beacon RF Enabled", value);
+                setHKCU("Beacon RF Enabled", value);
             }
         }
 
@@ -321,7 +321,7 @@ namespace Balloon_Finder
             }
             set
             {
-                setHKLM("Beacon Telnet Enabled", value);
+                setHKCU("Beacon Telnet Enabled", value);
             }
         }
 
@@ -336,7 +336,7 @@ namespace Balloon_Finder
                 // The comment is cut to its first 40 characters, so "value" must not be null here
                 // or the Length check throws.
                 if (value.Length > 40) value = value.Substring(0, 40);
-                setHKLM("Beacon Comment", value);
+                setHKCU("Beacon Comment", value);
             }
         }
 
@@ -348,7 +348,7 @@ namespace Balloon_Finder
             }
             set
             {
-                setHKLM("Beacon Path", value);
+                setHKCU("Beacon Path", value);
             }
         }
         #endregion
@@ -363,7 +363,7 @@ namespace Balloon_Finder
             }
             set
             {
-                setHKLM("Show Debug Options", value);
+                setHKCU("Show Debug Options", value);
             }
         }
 
@@ -381,7 +381,7 @@ namespace Balloon_Finder
             }
             set
             {
-                setHKLM("APRS Server Auto Start", value);
+                setHKCU("APRS Server Auto Start", value);
             }
         }
 
@@ -393,7 +393,7 @@ namespace Balloon_Finder
             }
             set
             {
-                setHKLM("commTNC Auto Start", value);
+                setHKCU("commTNC Auto Start", value);
             }
         }
         public static bool CommGPSAutoStart
@@ -404,7 +404,7 @@ namespace Balloon_Finder
             }
             set
             {
-                setHKLM("commGPS Auto Start", value);
+                setHKCU("commGPS Auto Start", value);
             }
         }
         #endregion
@@ -418,7 +418,7 @@ namespace Balloon_Finder
             }
             set
             {
-                setHKLM("Ask Before Exiting", value);
+                setHKCU("Ask Before Exiting", value);
 
             }
         }
@@ -431,7 +431,7 @@ namespace Balloon_Finder
             }
             set
             {
-                setHKLM("Sound on Update", value);
+                setHKCU("Sound on Update", value);
             }
         }
 
@@ -443,7 +443,7 @@ namespace Balloon_Finder
             }
             set
             {
-                setHKLM("Min Seconds Between Sounds", value);
+                setHKCU("Min Seconds Between Sounds", value);
             }
         }
 
@@ -457,7 +457,7 @@ namespace Balloon_Finder
             }
             set
             {
-                setHKLM("Minutes Between Annunicate", value);
+                setHKCU("Minutes Between Annunicate", value);
             }
         }
 
@@ -469,7 +469,7 @@ namespace Balloon_Finder
             }
             set
             {
-                setHKLM("Sound on Burst", value);
+                setHKCU("Sound on Burst", value);
             }
         }
 
@@ -481,7 +481,7 @@ namespace Balloon_Finder
             }
             set
             {
-                setHKLM("Plot Nontracked Stations", value);
+                setHKCU("Plot Nontracked Stations", value);
             }
         }
 
@@ -493,7 +493,7 @@ namespace Balloon_Finder
             }
             set
             {
-                setHKLM("Plot Radius", value);
+                setHKCU("Plot Radius", value);
             }
         }
 
@@ -505,7 +505,7 @@ namespace Balloon_Finder
             }
             set
             {
-                setHKLM("Plot Ignore Noise", value);
+                setHKCU("Plot Ignore Noise", value);
             }
         }
         #endregion
@@ -519,7 +519,7 @@ namespace Balloon_Finder
             }
             set
             {
-                setHKLM("Tracked Stations Reload On Start", value);
+                setHKCU("Tracked Stations Reload On Start", value);
 
             }
         }
@@ -616,7 +616,7 @@ namespace Balloon_Finder
             }
             set
             {
-                setHKLM("Tracked Primary", value);
+                setHKCU("Tracked Primary", value);
 
             }
         }
@@ -631,7 +631,7 @@ namespace Balloon_Finder
             }
             set
             {
-                setHKLM("Keep Computer Awake", value);
+                setHKCU("Keep Computer Awake", value);
 
             }
         }
@@ -646,7 +646,7 @@ namespace Balloon_Finder
             }
             set
             {
-                setHKLM("MyStation Callsign", value);
+                setHKCU("MyStation Callsign", value);
 
             }
         }
@@ -659,7 +659,7 @@ namespace Balloon_Finder
             }
             set
             {
-                setHKLM("MyStation Path", value);
+                setHKCU("MyStation Path", value);
 
             }
         }
@@ -671,7 +671,7 @@ namespace Balloon_Finder
             }
             set
             {
-                setHKLM("MyStation Is Stationary", value);
+                setHKCU("MyStation Is Stationary", value);
 
             }
         }
@@ -687,7 +687,7 @@ namespace Balloon_Finder
             }
             set
             {
-                setHKLM("MyStation Latitude", value);
+                setHKCU("MyStation Latitude", value);
             }
         }
         public static string MyStationLongitude
@@ -698,7 +698,7 @@ namespace Balloon_Finder
             }
             set
             {
-                setHKLM("MyStation Longitude", value);
+                setHKCU("MyStation Longitude", value);
             }
         }
         public static int MyStationAltitude
@@ -709,7 +709,7 @@ namespace Balloon_Finder
             }
             set
             {
-                setHKLM("MyStation Altitude", value);
+                setHKCU("MyStation Altitude", value);
             }
         }
 
@@ -721,7 +721,7 @@ namespace Balloon_Finder
             }
             set
             {
-                setHKLM("MyStation Symbol Stationary", value);
+                setHKCU("MyStation Symbol Stationary", value);
             }
         }
 
@@ -733,7 +733,7 @@ namespace Balloon_Finder
             }
             set
             {
-                setHKLM("MyStation Symbol GPS", value);
+                setHKCU("MyStation Symbol GPS", value);
             }
         }
         #endregion
@@ -750,7 +750,7 @@ namespace Balloon_Finder
             }
             set
             {
-                setHKLM("AdHoc Prediction Name", value);
+                setHKCU("AdHoc Prediction Name", value);
             }
         }
 
@@ -762,7 +762,7 @@ namespace Balloon_Finder
             }
             set
             {
-                setHKLM("AdHoc Prediction Latitude", value);
+                setHKCU("AdHoc Prediction Latitude", value);
             }
         }
 
@@ -774,7 +774,7 @@ namespace Balloon_Finder
             }
             set
             {
-                setHKLM("AdHoc Prediction Longitude", value);
+                setHKCU("AdHoc Prediction Longitude", value);
             }
         }
 
@@ -803,7 +803,7 @@ namespace Balloon_Finder
             }
             set
             {
-                setHKLM("AdHoc Prediction Launch DateTime", value.ToString());
+                setHKCU("AdHoc Prediction Launch DateTime", value.ToString());
             }
         }
         public static string AdHocPredictAltitude
@@ -814,7 +814,7 @@ namespace Balloon_Finder
             }
             set
             {
-                setHKLM("AdHoc Prediction Altitude", value);
+                setHKCU("AdHoc Prediction Altitude", value);
             }
         }
         public static string AdHocPredictGroundAltitude
@@ -825,7 +825,7 @@ namespace Balloon_Finder
             }
             set
             {
-                setHKLM("AdHoc Prediction Ground Altitude", value);
+                setHKCU("AdHoc Prediction Ground Altitude", value);
             }
         }
 
@@ -837,7 +837,7 @@ namespace Balloon_Finder
             }
             set
             {
-                setHKLM("AdHoc Prediction Phase", value);
+                setHKCU("AdHoc Prediction Phase", value);
             }
         }
         public static string AdHocPredictAscentRate
@@ -848,7 +848,7 @@ namespace Balloon_Finder
             }
             set
             {
-                setHKLM("AdHoc Prediction Ascent Rate", value);
+                setHKCU("AdHoc Prediction Ascent Rate", value);
             }
         }
         public static string AdHocPredictDescentRate
@@ -859,7 +859,7 @@ namespace Balloon_Finder
             }
             set
             {
-                setHKLM("AdHoc Prediction Descent Rate", value);
+                setHKCU("AdHoc Prediction Descent Rate", value);
             }
         }
         public static string AdHocPredictBurstAltitude
@@ -870,7 +870,7 @@ namespace Balloon_Finder
             }
             set
             {
-                setHKLM("AdHoc Prediction Burst Altitude", value);
+                setHKCU("AdHoc Prediction Burst Altitude", value);
             }
         }
         public static bool AdHocUseEnglishUnits
@@ -881,7 +881,7 @@ namespace Balloon_Finder
             }
             set
             {
-                setHKLM("AdHoc Prediction Use English Units", value);
+                setHKCU("AdHoc Prediction Use English Units", value);
             }
         }
         #endregion
@@ -898,26 +898,26 @@ namespace Balloon_Finder
         /// Every setter writes into Registry.CurrentUser under REG_BASE_PATH, the same place the
         /// getters read from. All values are stored as strings.
         /// </summary>
-        private static void setHKLM(string strName, string strValue)
+        private static void setHKCU(string strName, string strValue)
         {
             RegistryKey k = Registry.CurrentUser.OpenSubKey(REG_BASE_PATH, true);
             if (k == null) k = Registry.CurrentUser.CreateSubKey(REG_BASE_PATH);
             k.SetValue(strName, strValue);
             k.Close();
         }
-        private static void setHKLM(string strName, int iValue)
+        private static void setHKCU(string strName, int iValue)
         {
-            setHKLM(strName, iValue.ToString());
+            setHKCU(strName, iValue.ToString());
         }
         /// <summary>
         /// Writes booleans as "1" or "0", the form that the bool getHKCU overload reads back.
         /// </summary>
-        private static void setHKLM(string strName, bool bValue)
+        private static void setHKCU(string strName, bool bValue)
         {
             if (bValue)
-                setHKLM(strName, "1");
+                setHKCU(strName, "1");
             else
-                setHKLM(strName, "0");
+                setHKCU(strName, "0");
         }
 
         /// <summary>
