@@ -543,18 +543,18 @@ namespace Balloon_Finder
                             dbLat *= -1;
                         }
 
-                        char[] aryGoo = strData.Substring(iPtr).ToCharArray();
+                        char[] aryInfo = strData.Substring(iPtr).ToCharArray();
 
                         // Each Mic-E payload byte carries its value offset by 28. Minutes of 60 or
                         // more wrap back by 60, and the fifth destination character adds 100
                         // degrees of longitude.
-                        dbLon = aryGoo[1] - 28;
-                        dbMinutes = aryGoo[2] - 28;
+                        dbLon = aryInfo[1] - 28;
+                        dbMinutes = aryInfo[2] - 28;
                         if (dbMinutes >= 60)
                         {
                             dbMinutes -= 60;
                         }
-                        dbHundredths = aryGoo[3] - 28;
+                        dbHundredths = aryInfo[3] - 28;
                         dbMinutes += dbHundredths / 100.0;
                         dbLon += dbMinutes / 60.0;
                         if (aryLat[4] > 'L')
@@ -571,39 +571,39 @@ namespace Balloon_Finder
                         // and a middle value of 32 give speed 53 and course hundreds of 200.
                         // Values of 800 or more for speed and 400 or more for course are folded
                         // back.
-                        fSpd = (aryGoo[4] - 28) * 10;
-                        iSpeedCourse = aryGoo[5] - 28;
+                        fSpd = (aryInfo[4] - 28) * 10;
+                        iSpeedCourse = aryInfo[5] - 28;
                         fSpd += iSpeedCourse / 10;
                         if (fSpd >= 800)
                         {
                             fSpd -= 800;
                         }
-                        fCrs = aryGoo[6] - 28;
+                        fCrs = aryInfo[6] - 28;
                         fCrs += iSpeedCourse % 10 * 100;
                         if (fCrs >= 400)
                         {
                             fCrs -= 400;
                         }
 
-                        this.m_iSymbolID = this.GetSymbolID(aryGoo[7], aryGoo[8]);
+                        this.m_iSymbolID = this.GetSymbolID(aryInfo[7], aryInfo[8]);
                         fAlt = this.m_fAltitude;
                         // The Mic-E altitude is 3 base-91 characters in meters, offset by 10000,
                         // and is followed by '}'. The '}' is looked for at two positions because
                         // the altitude may start one character later. Example: "!!!}" gives -10000
                         // and "!$e}" gives 30-ish hundreds; no feet conversion is applied.
-                        if (aryGoo.Length >= 14 && aryGoo[13] == '}')
+                        if (aryInfo.Length >= 14 && aryInfo[13] == '}')
                         {
-                            fAlt = (aryGoo[10] - 33) * 91 * 91;
-                            fAlt += (aryGoo[11] - 33) * 91;
-                            fAlt += aryGoo[12] - 33;
+                            fAlt = (aryInfo[10] - 33) * 91 * 91;
+                            fAlt += (aryInfo[11] - 33) * 91;
+                            fAlt += aryInfo[12] - 33;
                             fAlt -= 10000;
                             Altitude_Found = true;
                         }
-                        else if (aryGoo.Length >= 13 && aryGoo[12] == '}')
+                        else if (aryInfo.Length >= 13 && aryInfo[12] == '}')
                         {
-                            fAlt = (aryGoo[9] - 33) * 91 * 91;
-                            fAlt += (aryGoo[10] - 33) * 91;
-                            fAlt += aryGoo[11] - 33;
+                            fAlt = (aryInfo[9] - 33) * 91 * 91;
+                            fAlt += (aryInfo[10] - 33) * 91;
+                            fAlt += aryInfo[11] - 33;
                             fAlt -= 10000;
                             Altitude_Found = true;
                         }
@@ -682,7 +682,7 @@ namespace Balloon_Finder
             // Reused or defaulted altitudes do not.
             if (Altitude_Found)
             {
-                AddToWindsHistory(fAlt);
+                AddToAltitudeHistory(fAlt);
             }
             if (this.m_bIsTracked || this.m_bIsPrimaryTracked)
             {
@@ -838,7 +838,7 @@ namespace Balloon_Finder
                 // speed average cover descent only.
                 if (!m_bPerceivedBurst & m_fAltitude > fAlt & m_fAltitude > 3000f)
                 {
-                    //Clear out the winds data for the ascending descending detection routine
+                    //Clear out the altitude history for the ascending descending detection routine
                     LH.Burst = true;
                     m_bPerceivedBurst = true;
                     m_fPerceivedBurstAltitude = m_fAltitude;
@@ -963,7 +963,7 @@ namespace Balloon_Finder
         /// Appends an altitude with the current time. When all 20 slots are full, the oldest is
         /// dropped and the rest shift down one place, so the list stays in time order.
         /// </summary>
-        private void AddToWindsHistory(float Altitude)
+        private void AddToAltitudeHistory(float Altitude)
         {
             int endoflist = -2;
             for (int i = 0; i < m_aryAltitudes.GetLength(0); i++)
