@@ -76,7 +76,7 @@ namespace Balloon_Finder
         private ToolStripMenuItem mnuPredictionsImportWindsAloft;
         private ToolStripSeparator toolStripSeparator9;
         private ToolStripMenuItem mnuPredictionsAdHocPrediction;
-        private ToolStripMenuItem toolStripMenuItem34;
+        private ToolStripMenuItem mnuTools;
         private ToolStripMenuItem mnuToolsOpenGPSPort;
         private ToolStripMenuItem mnuToolsOpenTNCPort;
         private ToolStripMenuItem mnuToolsOpenAPRSISPort;
@@ -244,7 +244,7 @@ namespace Balloon_Finder
 
 		private void timerMapUpdate_Tick(object sender, System.EventArgs e)
 		{
-			ArrayList AggregatedStations = new ArrayList();
+			ArrayList StationsToRemove = new ArrayList();
 
 			//parse in new lines recieved from Telnet
 			Program.Stations.parseLines();
@@ -281,7 +281,7 @@ namespace Balloon_Finder
 							if (tsResult.TotalSeconds > Settings.PurgeStationAfterSeconds)
 							{
 								System.Console.WriteLine("Deleting station: " + LocalStation.Callsign);
-								AggregatedStations.Add(LocalStation);
+								StationsToRemove.Add(LocalStation);
 							}
 							else
 							{
@@ -347,7 +347,7 @@ namespace Balloon_Finder
 							{
 								// Untracked stations beyond PlotRadius of my station are dropped
 								// from the collection, not just hidden. Tracked ones are kept.
-								if (LocalStation.IsTracked == false) AggregatedStations.Add(LocalStation);
+								if (LocalStation.IsTracked == false) StationsToRemove.Add(LocalStation);
 							}
 						}
 
@@ -374,11 +374,11 @@ namespace Balloon_Finder
 				}
 
 				//clean up the stations that have expired or are too far away
-				foreach (Station LocalStation in AggregatedStations)
+				foreach (Station LocalStation in StationsToRemove)
 				{
 					// Stations are removed here, after the enumeration is finished. Removing
 					// inside the foreach over Program.Stations would invalidate the enumerator. A
-					// station can be listed twice in AggregatedStations, once for expiry and once
+					// station can be listed twice in StationsToRemove, once for expiry and once
 					// for distance.
 					Program.Stations.Remove(LocalStation);
 				}
@@ -591,7 +591,7 @@ namespace Balloon_Finder
             // Set the width of the controls menu strip
             menuStrip2.Width = normalizedFontSize204;
 
-            panMapTo(1);
+            panMapTo((int)CenterOn.Me);
         }
         public float GetNormalizedFontSize(float defaultFontSize)
         {
@@ -612,7 +612,6 @@ namespace Balloon_Finder
 			try
 			{
 				hst = System.Net.Dns.GetHostEntry(Settings.APRSTelnetServer);
-				System.String[] aliases = hst.Aliases;
 				addresslist = hst.AddressList;
 			}
 			catch (Exception e)
@@ -737,21 +736,21 @@ namespace Balloon_Finder
 					if (strInput != "")
 					{
 						m_strOutputBuffer += strInput;
-						bool bProcessGPS = true;
-						while (bProcessGPS == true)
+						bool bProcessLines = true;
+						while (bProcessLines == true)
 						{
 							// Complete lines are cut from the front of m_strOutputBuffer. A
 							// trailing partial line stays there until a later receive brings its
 							// LF. A leading LF (an empty line) is just dropped.
-							int nLineStart = m_strOutputBuffer.IndexOf("\n");
+							int nLineEnd = m_strOutputBuffer.IndexOf("\n");
 
 							//check position 0 to make sure we can parse the string
-							if (nLineStart > 0)
+							if (nLineEnd > 0)
 							{
-								string strPacketReceived = m_strOutputBuffer.Substring(0,nLineStart);
-								if (m_strOutputBuffer.Length > nLineStart + 1)
+								string strPacketReceived = m_strOutputBuffer.Substring(0,nLineEnd);
+								if (m_strOutputBuffer.Length > nLineEnd + 1)
 								{
-									m_strOutputBuffer = m_strOutputBuffer.Substring(nLineStart + 1);
+									m_strOutputBuffer = m_strOutputBuffer.Substring(nLineEnd + 1);
 								}
 								else
 								{
@@ -765,7 +764,7 @@ namespace Balloon_Finder
 							}
 							else
 							{
-								if (nLineStart == 0)
+								if (nLineEnd == 0)
 								{
 									if (m_strOutputBuffer.Length == 1)
 									{
@@ -778,7 +777,7 @@ namespace Balloon_Finder
 								}
 								else
 								{
-									bProcessGPS = false;
+									bProcessLines = false;
 								}
 							}
 						}
@@ -901,12 +900,12 @@ namespace Balloon_Finder
 			{
 				// The TNC package can hold several frames. Null slots are skipped. Each write is
 				// followed by a 100 ms pause on the calling thread.
-				System.Collections.Generic.List<byte>[] _i = Program.oTNC.packageSendPacket(Settings.MyStationCallsign, Settings.MyStationPath, sendPacket);
-				for (int i = 0; i < _i.Length; i++)
+				System.Collections.Generic.List<byte>[] aryPackets = Program.oTNC.packageSendPacket(Settings.MyStationCallsign, Settings.MyStationPath, sendPacket);
+				for (int i = 0; i < aryPackets.Length; i++)
 				{
-					if (_i[i] != null)
+					if (aryPackets[i] != null)
 					{
-						byte[] transmitPacket = _i[i].ToArray(); //convert List to byte[]
+						byte[] transmitPacket = aryPackets[i].ToArray(); //convert List to byte[]
 						TransmitToTNC(transmitPacket);
 						System.Threading.Thread.Sleep(100);
 					}
@@ -945,8 +944,8 @@ namespace Balloon_Finder
 		{
 			int dimension = 32;
 			//16 symbols per row, 64px each
-			int row = (int)Decimal.Floor((int)symbolNumber/16)*64;
-			int col = (int)(symbolNumber % 16)*64;
+			int row = (symbolNumber/16)*64;
+			int col = (symbolNumber % 16)*64;
 
 			Bitmap B = new Bitmap(dimension,dimension);
 			using (System.Drawing.Graphics G = System.Drawing.Graphics.FromImage(B))
@@ -1222,12 +1221,12 @@ namespace Balloon_Finder
 			Program.ErrorLog.WriteInfo("Initializing TNC.");
 			if (commTNC.IsOpen)
 			{
-				List<byte>[] _i = Program.oTNC.initTNC();
-				for (int i = 0; i < _i.Length; i++)
+				List<byte>[] aryCommands = Program.oTNC.initTNC();
+				for (int i = 0; i < aryCommands.Length; i++)
 				{
-					if (_i[i] != null)
+					if (aryCommands[i] != null)
 					{
-						byte[] transmitPacket = _i[i].ToArray(); //convert List to byte[]
+						byte[] transmitPacket = aryCommands[i].ToArray(); //convert List to byte[]
 						TransmitToTNC(transmitPacket);
 						System.Threading.Thread.Sleep(100);
 					}
@@ -1313,13 +1312,13 @@ namespace Balloon_Finder
 					{
 						// Whole lines go to MyStation.parseDataString. An unterminated tail waits
 						// in m_strGPSInputBuffer for the next read.
-						int nGPSLineStart = m_strGPSInputBuffer.IndexOf("\n");
-						if (nGPSLineStart >= 1)
+						int nGPSLineEnd = m_strGPSInputBuffer.IndexOf("\n");
+						if (nGPSLineEnd >= 1)
 						{
-							string strGPSPacketReceived = m_strGPSInputBuffer.Substring(0,nGPSLineStart);
-							if (m_strGPSInputBuffer.Length > nGPSLineStart + 1)
+							string strGPSPacketReceived = m_strGPSInputBuffer.Substring(0,nGPSLineEnd);
+							if (m_strGPSInputBuffer.Length > nGPSLineEnd + 1)
 							{
-								m_strGPSInputBuffer = m_strGPSInputBuffer.Substring(nGPSLineStart + 1);
+								m_strGPSInputBuffer = m_strGPSInputBuffer.Substring(nGPSLineEnd + 1);
 							}
 							else
 							{
@@ -1330,7 +1329,7 @@ namespace Balloon_Finder
 						}
 						else
 						{
-							if (nGPSLineStart == 0)
+							if (nGPSLineEnd == 0)
 							{
 								if (m_strGPSInputBuffer.Length == 1)
 								{
@@ -1555,7 +1554,7 @@ namespace Balloon_Finder
 			sendPositionUpdateTelnet();
 		}
 
-		private void toolStripMenuItem35_Click(object sender, EventArgs e)
+		private void mnuToolsOpenGPSPort_Click(object sender, EventArgs e)
 		{
 			OpenCloseGPS();
 		}
@@ -1676,7 +1675,7 @@ namespace Balloon_Finder
 			openCloseTNC();
 		}
 
-		private void toolStripMenuItem38_Click(object sender, EventArgs e)
+		private void mnuToolsResetTNC_Click(object sender, EventArgs e)
 		{
 			InitTNC();
 		}
@@ -1980,7 +1979,7 @@ namespace Balloon_Finder
             mnuPredictionsImportWindsAloft = new ToolStripMenuItem();
             toolStripSeparator9 = new ToolStripSeparator();
             mnuPredictionsAdHocPrediction = new ToolStripMenuItem();
-            toolStripMenuItem34 = new ToolStripMenuItem();
+            mnuTools = new ToolStripMenuItem();
             mnuToolsOpenGPSPort = new ToolStripMenuItem();
             mnuToolsOpenTNCPort = new ToolStripMenuItem();
             mnuToolsOpenAPRSISPort = new ToolStripMenuItem();
@@ -2441,7 +2440,7 @@ namespace Balloon_Finder
                 mnuStations,
                 mnuMaps,
                 mnuPredictions,
-                toolStripMenuItem34,
+                mnuTools,
                 mnuDebug,
                 mnuHelp});
             menuStrip1.Location = new Point(0, 0);
@@ -2625,9 +2624,9 @@ namespace Balloon_Finder
             mnuPredictionsAdHocPrediction.Text = "Ad-Hoc Prediction";
             mnuPredictionsAdHocPrediction.Click += new EventHandler(mnuPredictionsAdHocPrediction_Click);
             // 
-            // toolStripMenuItem34
+            // mnuTools
             // 
-            toolStripMenuItem34.DropDownItems.AddRange(new ToolStripItem[] {
+            mnuTools.DropDownItems.AddRange(new ToolStripItem[] {
                 mnuToolsOpenGPSPort,
                 mnuToolsOpenTNCPort,
                 mnuToolsOpenAPRSISPort,
@@ -2638,9 +2637,9 @@ namespace Balloon_Finder
                 mnuToolsOptions,
                 toolStripMenuItem1,
                 keepComputerAwakeToolStripMenuItem});
-            toolStripMenuItem34.Name = "toolStripMenuItem34";
-            toolStripMenuItem34.Size = new Size(46, 20);
-            toolStripMenuItem34.Text = "Tools";
+            mnuTools.Name = "mnuTools";
+            mnuTools.Size = new Size(46, 20);
+            mnuTools.Text = "Tools";
             // 
             // mnuToolsOpenGPSPort
             // 
@@ -2648,7 +2647,7 @@ namespace Balloon_Finder
             mnuToolsOpenGPSPort.ShortcutKeys = Keys.Control | Keys.D1;
             mnuToolsOpenGPSPort.Size = new Size(213, 22);
             mnuToolsOpenGPSPort.Text = "Open GPS Port";
-            mnuToolsOpenGPSPort.Click += new EventHandler(toolStripMenuItem35_Click);
+            mnuToolsOpenGPSPort.Click += new EventHandler(mnuToolsOpenGPSPort_Click);
             // 
             // mnuToolsOpenTNCPort
             // 
@@ -2676,7 +2675,7 @@ namespace Balloon_Finder
             mnuToolsResetTNC.Name = "mnuToolsResetTNC";
             mnuToolsResetTNC.Size = new Size(213, 22);
             mnuToolsResetTNC.Text = "Reset TNC";
-            mnuToolsResetTNC.Click += new EventHandler(toolStripMenuItem38_Click);
+            mnuToolsResetTNC.Click += new EventHandler(mnuToolsResetTNC_Click);
             // 
             // mnuToolsResetHasBurst
             // 
