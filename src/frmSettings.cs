@@ -348,8 +348,8 @@ namespace Balloon_Finder
 			}
 
 			// My Station
-			txtMyStationLatitude.Text = Settings.MyStationLatitude.ToString();
-			txtMyStationLongitude.Text = Settings.MyStationLongitude.ToString();
+			txtMyStationLatitude.Text = Settings.MyStationLatitude;
+			txtMyStationLongitude.Text = Settings.MyStationLongitude;
 			txtMyStationAltitude.Text = GeoMath.ConvertMetersToFeet(Settings.MyStationAltitude).ToString("0");
 			int idx = 0;
 			string symbol = Settings.MyStationSymbolGPS;
@@ -431,7 +431,7 @@ namespace Balloon_Finder
 			loadSettings();
 		}
 
-		private void comboBox1_SelectedIndexChanged(object sender, EventArgs e)
+		private void cmboMySymbolGPS_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			_formChanged = true;
 		}
@@ -1374,7 +1374,7 @@ namespace Balloon_Finder
 			this.cmboMySymbolGPS.Name = "cmboMySymbolGPS";
 			this.cmboMySymbolGPS.Size = new Size(221, 26);
 			this.cmboMySymbolGPS.TabIndex = 8;
-			this.cmboMySymbolGPS.SelectedIndexChanged += new EventHandler(this.comboBox1_SelectedIndexChanged);
+			this.cmboMySymbolGPS.SelectedIndexChanged += new EventHandler(this.cmboMySymbolGPS_SelectedIndexChanged);
 			//
 			// txtMyStationAltitude
 			//
