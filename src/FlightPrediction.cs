@@ -121,7 +121,7 @@ namespace Balloon_Finder
                 pNew.PlotTime = pLastPoint.PlotTime.AddMinutes(1.0);
                 // Each step uses the descent rate at the previous point's altitude, not at the new
                 // one.
-                pNew.Altitude = pLastPoint.Altitude + (this.getDescentRate((double)pLastPoint.Altitude, (double)m_fGroundAltitude, (double)m_fDescentRate));
+                pNew.Altitude = pLastPoint.Altitude + (this.getDescentRate(pLastPoint.Altitude, m_fGroundAltitude, m_fDescentRate));
                 // Clamping to ground level makes the final point land exactly at ground altitude,
                 // which ends the loop.
                 if (pNew.Altitude < m_fGroundAltitude)

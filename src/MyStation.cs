@@ -43,7 +43,6 @@ namespace Balloon_Finder
 			float mySpd = 0;
 			string myNS = "";
 			string myWE = "";
-			string tempValue;
 
 			// Only sentences of 63 to 80 characters are parsed; anything shorter or longer is
 			// dropped silently with no state change.
@@ -62,7 +61,7 @@ namespace Balloon_Finder
 						// Skip the five-letter sentence name and the comma after it so the pointer
 						// sits on the first field.
 						iPtr += 6;
-						tempValue = getNextValue(strData, ref iPtr);
+						getNextValue(strData, ref iPtr);
 						// RMC field 2 is the status letter; only "A" counts as a lock, anything
 						// else clears it even though the position below is still used.
 						if (getNextValue(strData, ref iPtr) == "A")
@@ -82,9 +81,9 @@ namespace Balloon_Finder
 						myLon = GeoMath.ConvertLatLonString(myNS.Substring(0,3), myNS.Substring(3), myWE);
 						mySpd = Convert.ToSingle(getNextValue(strData, ref iPtr), CultureInfo.InvariantCulture);
 						myCrs = Convert.ToSingle(getNextValue(strData, ref iPtr), CultureInfo.InvariantCulture);
-						tempValue = getNextValue(strData, ref iPtr);
-						tempValue = getNextValue(strData, ref iPtr);
-						tempValue = getNextValue(strData, ref iPtr);
+						getNextValue(strData, ref iPtr);
+						getNextValue(strData, ref iPtr);
+						getNextValue(strData, ref iPtr);
 						dtLastPositionUpdate = DateTime.Now;
 						bUpdatedPosition = true;
 						// RMC carries no altitude, so the last known altitude is kept.
@@ -103,18 +102,18 @@ namespace Balloon_Finder
 					try
 					{
 						iPtr += 6;
-						tempValue = getNextValue(strData, ref iPtr);
+						getNextValue(strData, ref iPtr);
 						myNS = getNextValue(strData, ref iPtr);
 						myWE = getNextValue(strData, ref iPtr);
 						myLat = GeoMath.ConvertLatLonString(myNS.Substring(0,2), myNS.Substring(2), myWE);
 						myNS = getNextValue(strData, ref iPtr);
 						myWE = getNextValue(strData, ref iPtr);
 						myLon = GeoMath.ConvertLatLonString(myNS.Substring(0,3), myNS.Substring(3), myWE);
-						tempValue = getNextValue(strData, ref iPtr);
+						getNextValue(strData, ref iPtr);
 						// GGA has no course or speed; those come from the last RMC, while
 						// satellites and altitude come from here.
 						iNumberSatellites = Convert.ToInt16(getNextValue(strData, ref iPtr));
-						tempValue = getNextValue(strData, ref iPtr);
+						getNextValue(strData, ref iPtr);
 						myAlt = Convert.ToSingle(getNextValue(strData, ref iPtr), CultureInfo.InvariantCulture);
 						dtLastPositionUpdate = DateTime.Now;
 						bUpdatedPosition = true;
@@ -283,7 +282,7 @@ namespace Balloon_Finder
 		{
 			get
 			{
-				return new LatLonPoint(this.m_dbLatitude, this.m_dbLongitude, (double)this.m_fAltitude, (double)this.m_fCourse, (double)this.m_fSpeed);
+				return new LatLonPoint(this.m_dbLatitude, this.m_dbLongitude, this.m_fAltitude, this.m_fCourse, this.m_fSpeed);
 			}
 			set
 			{

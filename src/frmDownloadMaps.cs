@@ -100,7 +100,6 @@ namespace Balloon_Finder
 
         private static int getTileXCoordinate(double lat, double lon, int iZoom)
         {
-            double dLatMerc;
             double dLonMerc;
 
             //Get x value
@@ -110,8 +109,7 @@ namespace Balloon_Finder
             }
             // Only the longitude decides the column: x = floor(2^zoom * (lon/180 + 1) / 2). At lon
             // -110, zoom 10: (1 - 0.6111) / 2 = 0.1944, times 1024 = 199.1, so column 199.
-            dLatMerc = System.Convert.ToDouble(System.Convert.ToDouble(lat * System.Math.PI) / 180);
-            dLonMerc = System.Convert.ToDouble(lon / 180);
+            dLonMerc = lon / 180;
             return System.Convert.ToInt32(System.Math.Floor(System.Math.Pow(2, iZoom) * ((dLonMerc + 1) / 2)));
         }
 
@@ -125,7 +123,7 @@ namespace Balloon_Finder
             {
                 return -1; //Can't get a valid Tile coordinate
             }
-            dLatMerc = System.Convert.ToDouble(System.Convert.ToDouble(lat * System.Math.PI) / 180);
+            dLatMerc = lat * System.Math.PI / 180;
             // dSigma is the Mercator y scaled to -1..1 (north positive). At lat 46: sin = 0.7193,
             // ln(1.7193 / 0.2807) = 1.8126, half of that over pi = 0.2885.
             dSigma = 0.5 * System.Math.Log((1 + System.Math.Sin(dLatMerc)) / (1 - System.Math.Sin(dLatMerc))) / System.Math.PI;
