@@ -107,15 +107,15 @@ namespace Balloon_Finder
                         {
                             // Lines of 8 characters or fewer are skipped, and so is any line whose
                             // leading callsign is not followed by ">" or "*>".
-                            string temp = extractCallsign(newLine.Line);
+                            string strCallsign = extractCallsign(newLine.Line);
 
-                            if (temp == "")
+                            if (strCallsign == "")
                                 continue;
                             
 
                             //ISS Kluge
                             string strOldLine = newLine.Line;
-                            string strOldTemp = temp;
+                            string strOldCallsign = strCallsign;
                             try
                             {
                                 // When the text after the first ':' starts with ';', the next 9
@@ -128,21 +128,21 @@ namespace Balloon_Finder
                                 if (newLine.Line.Substring(iMsgStart + 1, 1) == ";")
                                 {
                                     string strNewCallsign = newLine.Line.Substring(iMsgStart + 2, 9).Trim();
-                                    string strNewLine = strNewCallsign + newLine.Line.Substring(temp.Length);
+                                    string strNewLine = strNewCallsign + newLine.Line.Substring(strCallsign.Length);
 
                                     newLine.Line = strNewLine;
-                                    temp = strNewCallsign;
+                                    strCallsign = strNewCallsign;
                                 }
                             }
                             catch (System.Exception)
                             {
                                 newLine.Line = strOldLine;
-                                temp = strOldTemp;
+                                strCallsign = strOldCallsign;
                             }
 
 
                             // Packets carrying our own callsign never create or update a station.
-                            if (temp == Settings.MyStationCallsign)
+                            if (strCallsign == Settings.MyStationCallsign)
                                 continue;                          
 
                             bool bUpdated = false;
@@ -150,7 +150,7 @@ namespace Balloon_Finder
                             // overloads upper-case them, so stored and parsed callsigns match.
                             foreach (Station s in List)
                             {
-                                if (s.Callsign == temp)
+                                if (s.Callsign == strCallsign)
                                 {
                                     bUpdated = true;
                                     s.ParseDataString(newLine.Line, newLine.IsRF);
@@ -159,7 +159,7 @@ namespace Balloon_Finder
                             }
                             if (!bUpdated)
                             {
-                                Station newStation = new Station(temp);
+                                Station newStation = new Station(strCallsign);
                                 newStation.ParseDataString(newLine.Line, newLine.IsRF);
                                 // With IgnoreNoise set, a new station whose symbol number is in
                                 // this list is dropped; stations already in the list are still
@@ -216,7 +216,7 @@ namespace Balloon_Finder
                     strRet += Convert.ToString(current);
                 // The first character that fails the test ends the loop, so it is checked below as
                 // the separator and never added to the result.
-                current = Convert.ToChar(strIn.ToCharArray(i, 1)[0]);
+                current = strIn.ToCharArray(i, 1)[0];
                 i++;
             }
             while (((current >= 'a' & current <= 'z') | (current >= 'A' & current <= 'Z') | (current >= '0' & current <= '9') | current == '-') & i <= strIn.Length - 1);
