@@ -12,7 +12,7 @@ namespace Balloon_Finder
         /// Ring buffer: m_iHistoryEnd points at the newest entry, and m_bHistoryWrap shows that
         /// older entries lie after it.
         /// </summary>
-        string[] m_aryTNCHistory = new string[1000];
+        string[] m_aryHistory = new string[1000];
         int m_iHistoryEnd = -1; // Start at -1
         bool m_bHistoryWrap = false;
         bool m_bHistoryUpdated = true;
@@ -25,7 +25,7 @@ namespace Balloon_Finder
                 m_bHistoryWrap = true;
                 m_iHistoryEnd = 0;
             }
-            m_aryTNCHistory[m_iHistoryEnd] = strLine;
+            m_aryHistory[m_iHistoryEnd] = strLine;
             m_bHistoryUpdated = true;
         }
 
@@ -35,7 +35,7 @@ namespace Balloon_Finder
         /// Returns the history oldest first: after a wrap, the slots after the newest entry are
         /// read before the slots from 0 to the newest. It also clears NewHistory.
         /// </summary>
-        public string getTNCHistory()
+        public string getHistory()
         {
 
             string strReturn;
@@ -48,12 +48,12 @@ namespace Balloon_Finder
             {
                 for (int i = m_iHistoryEnd + 1; i < 1000; i++)
                 {
-                    strReturn += m_aryTNCHistory[i] + Environment.NewLine;
+                    strReturn += m_aryHistory[i] + Environment.NewLine;
                 }
             }
             for (int i = 0; i <= m_iHistoryEnd; i++)
             {
-                strReturn += m_aryTNCHistory[i] + Environment.NewLine;
+                strReturn += m_aryHistory[i] + Environment.NewLine;
             }
             return strReturn;
         }

@@ -41,7 +41,7 @@ namespace Balloon_Finder
 
 		private void showHistory()
 		{
-			txtConsole.Text = m_oHistory.getTNCHistory();
+			txtConsole.Text = m_oHistory.getHistory();
 			txtConsole.SelectionStart = txtConsole.TextLength;
 			txtConsole.ScrollToCaret();
 		}

@@ -84,7 +84,7 @@ namespace BalloonFinder.Tests
             Assert.Equal(-98.665, Heard("KD0RF2").Longitude, 4);
             Assert.True(Heard("KD0RF2").IsUpdateIgateable);
             Assert.Equal("KD0RF1-9>APRS,WIDE1-1*:!3949.20N/09831.50W>mobile" + Environment.NewLine + "KD0RF2>APRS:=3947.10N/09839.90W-home" + Environment.NewLine,
-                tnc.getTNCHistory());
+                tnc.getHistory());
         }
 
         [Fact]
@@ -99,7 +99,7 @@ namespace BalloonFinder.Tests
             // Decoding waits for the start of the next frame.
             tnc.collectSerialData(tnc.packageSendPacket("KD0RF2", "WIDE2-1", "=3947.10N/09839.90W-home")[0].ToArray());
 
-            Assert.StartsWith("N0CALL-11>APRS,WIDE1-1,WIDE2-1:!3950.00N/09835.00WO/A=001000" + Environment.NewLine, tnc.getTNCHistory());
+            Assert.StartsWith("N0CALL-11>APRS,WIDE1-1,WIDE2-1:!3950.00N/09835.00WO/A=001000" + Environment.NewLine, tnc.getHistory());
             Assert.Equal(39.833333, Heard("N0CALL-11").Latitude, 4);
         }
 
@@ -123,7 +123,7 @@ namespace BalloonFinder.Tests
 
             TNC tnc = new TNC { ModemType = TNC.TNCType.GenericKISS };
             tnc.collectSerialData(new byte[] { 0xC0, 0x00, 0x82, 0xA0, 0xA4, 0xA6, 0x40, 0x40, 0x61, 0x03, 0xF0, 0x41, 0xC0, 0xC0, 0x00, 0x82, 0xA0 });
-            Assert.Equal("Invalid packet received..." + Environment.NewLine, tnc.getTNCHistory());
+            Assert.Equal("Invalid packet received..." + Environment.NewLine, tnc.getHistory());
         }
 
         private static byte[] Sub(byte[] bytes, int start, int count)
