@@ -42,7 +42,7 @@ namespace Balloon_Finder
         private ToolStripStatusLabel statusGPS;
         private ToolStripStatusLabel statusTNC;
         private ToolStripStatusLabel statusTelnet;
-        private OpenFileDialog f;
+        private OpenFileDialog openFileDialog1;
         private System.Windows.Forms.Timer timerMapUpdate;
         private Bitmap m_Sprites;
         private GMap.NET.WindowsForms.GMapOverlay m_OverlayMe = new GMap.NET.WindowsForms.GMapOverlay("me");
@@ -1932,7 +1932,7 @@ namespace Balloon_Finder
             statusSecSinceLastHeard = new ToolStripStatusLabel();
             timerSendPosition = new System.Windows.Forms.Timer(components);
             commGPS = new System.IO.Ports.SerialPort(components);
-            f = new OpenFileDialog();
+            openFileDialog1 = new OpenFileDialog();
             gMap1 = new GMap.NET.WindowsForms.GMapControl();
             menuStrip2 = new MenuStrip();
             zoomInToolStripMenuItem = new ToolStripMenuItem();
@@ -2133,9 +2133,9 @@ namespace Balloon_Finder
             // 
             commGPS.DataReceived += new SerialDataReceivedEventHandler(commGPS_DataReceived);
             // 
-            // f
+            // openFileDialog1
             // 
-            f.FileName = "openFileDialog1";
+            openFileDialog1.FileName = "openFileDialog1";
             // 
             // gMap1
             // 
