@@ -204,8 +204,6 @@ namespace Balloon_Finder
         /// </summary>
         public List<byte>[] initTNC()
         {
-            string Path;
-            Path = Settings.BeaconPath;
             List<byte>[] rval;
             int i = 0;
             switch (m_ModemType)
@@ -356,8 +354,6 @@ namespace Balloon_Finder
         /// </summary>
         public List<byte>[] packageSendPacket(string MyCall, string Path, string Payload)
         {
-             string BeaconPath;
-            BeaconPath = Settings.BeaconPath;
             List<byte>[] MyPacket;
             if (m_ModemType == TNCType.GenericKISS || m_ModemType == TNCType.KPC3KISS)
             {
